@@ -41,7 +41,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in all.ToArray()) destroyNow(g);
             all.Clear(); kept.Clear(); awoken.Clear(); started.Clear(); deferred.Clear();
-            coroutines.Clear(); invokes.Clear(); doomed.Clear();
+            coroutines.Clear(); invokes.Clear(); doomed.Clear(); errors.Clear();
             pendingScene = null; pendingOp = null; activeScene = ""; frame = 0; fixedTime = 0;
             Time.reset(); Input.reset();
         }
@@ -98,12 +98,12 @@ namespace UnityEngine
                 if (!invokes.Contains(e) || Time.time + 1e-5f < e.due) continue;
                 if (!e.owner) { invokes.Remove(e); continue; }
                 if (e.repeat > 0) e.due += e.repeat; else invokes.Remove(e);
-                call(e.owner, e.method, null);
+                guarded(() => call(e.owner, e.method, null));
             }
             foreach (Coroutine c in coroutines.ToArray())
-                if (!c.done && ready(c)) advance(c);
+                if (!c.done && ready(c)) guarded(() => advance(c));
             foreach (Animator a in all.ToArray().SelectMany(g => g.GetComponents<Animator>()))
-                if (a.isActiveAndEnabled) a.tick(Time.deltaTime);
+                if (a.isActiveAndEnabled) guarded(() => a.tick(Time.deltaTime));
             runMessage("LateUpdate");
 
             foreach (var d in doomed.ToArray())
@@ -129,6 +129,9 @@ namespace UnityEngine
         }
 
         // ---- objects and lifecycle ----
+
+        /// <summary>Every live object of the loaded scenes, inactive ones too.</summary>
+        public static GameObject[] Objects() { return all.Where(g => g).ToArray(); }
 
         internal static void register(GameObject g) { all.Add(g); }
         internal static IEnumerable<GameObject> objects() { return all.Where(g => g).ToArray(); }
@@ -301,7 +304,16 @@ namespace UnityEngine
             return found;
         }
 
-        static void callMessage(Component c, string message) { invoke(c, message, null); }
+        /// <summary>Exceptions thrown by scripts; like Unity, the frame logs them and goes on.</summary>
+        public static readonly List<Exception> errors = new List<Exception>();
+
+        static void guarded(Action a)
+        {
+            try { a(); }
+            catch (Exception e) { errors.Add(e); Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
+        }
+
+        static void callMessage(Component c, string message) { guarded(() => invoke(c, message, null)); }
 
         /// <summary>Calls a method by name (with the value, or without when it takes none); true when one was found.</summary>
         internal static bool invoke(Component c, string name, object value)

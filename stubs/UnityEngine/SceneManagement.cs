@@ -17,9 +17,12 @@ namespace UnityEngine.SceneManagement
         public string name;
     }
 
+    public enum LoadSceneMode { Single, Additive }
+
     public static class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.requestScene(sceneName); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.requestScene(sceneName); }
         public static void LoadScene(string sceneName) { Engine.requestScene(sceneName); }
         public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
     }

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Otylea sleeps until BossRushTime's clip event wakes her, and leaves through her magic door.
+/// </summary>
+public class BossOtylea : MonoBehaviour
+{
+	public static BossOtylea Instance;
+
+	Animator anim;
+
+	void Awake()
+	{
+		Instance = this;
+		anim = GetComponent<Animator>();
+	}
+
+	public void wakeUp()
+	{
+		anim.Play("otyleaWakeUp");
+	}
+
+	/// <summary>
+	/// Called when her door closes on her.
+	/// </summary>
+	public void hide()
+	{
+		gameObject.SetActive(false);
+	}
+}
