@@ -395,6 +395,7 @@ public class PauseManager : MonoBehaviour
 			isBalloonsEnd = true;
 			StartCoroutine(showResultScreen(0.7f));
 		} else if (WarcherGame.currentLevel >= WarcherGame.currentMaxLevel) {
+			if (WarcherGame.currentMode == WarcherGame.BOSS_RUSH_MODE) BossRushTime.Instance.checkBestTime();
 			StartCoroutine(showResultScreen(0.7f));
 		} else {
 			if (hero.isDead || hero.isDefeated) {

@@ -270,44 +270,37 @@ public class SettingsWarcher : MonoBehaviour {
     {
         if (WarcherGame.currentLanguage == WarcherGame.ENGLISH)
         {
-            WarcherGame.currentLanguage = WarcherGame.SPANISH;
             DataManager.Instance.setLanguage(WarcherGame.SPANISH);
             LocalizationIngame.Instance.setLangChange();
             langBttn.text = "Español";
         }else if(WarcherGame.currentLanguage == WarcherGame.SPANISH)
         {
-            WarcherGame.currentLanguage = WarcherGame.PORTUGUESE;
             DataManager.Instance.setLanguage(WarcherGame.PORTUGUESE);
             langBttn.text = "Português";
             LocalizationIngame.Instance.setLangChange();
         }else if (WarcherGame.currentLanguage == WarcherGame.PORTUGUESE)
         {
-            WarcherGame.currentLanguage = WarcherGame.FRENCH;
             DataManager.Instance.setLanguage(WarcherGame.FRENCH);
             langBttn.text = "French";
             LocalizationIngame.Instance.setLangChange();
         }else if (WarcherGame.currentLanguage == WarcherGame.FRENCH)
         {
-            WarcherGame.currentLanguage = WarcherGame.GERMAN;
             DataManager.Instance.setLanguage(WarcherGame.GERMAN);
             langBttn.text = "German";
             LocalizationIngame.Instance.setLangChange();
         }else if (WarcherGame.currentLanguage == WarcherGame.GERMAN)
         {
-            WarcherGame.currentLanguage = WarcherGame.CHINESE;
             DataManager.Instance.setLanguage(WarcherGame.CHINESE);
             langBttn.text = "Ch Simple";
             LocalizationIngame.Instance.setLangChange();
         }else if (WarcherGame.currentLanguage == WarcherGame.CHINESE)
         {
-            WarcherGame.currentLanguage = WarcherGame.CHINESE_TR;
             DataManager.Instance.setLanguage(WarcherGame.CHINESE_TR);
             langBttn.text = "Ch Trad";
             LocalizationIngame.Instance.setLangChange();
         }
         else if (WarcherGame.currentLanguage == WarcherGame.CHINESE_TR)
         {
-            WarcherGame.currentLanguage = WarcherGame.ENGLISH;
             DataManager.Instance.setLanguage(WarcherGame.ENGLISH);
             langBttn.text = "English";
             LocalizationIngame.Instance.setLangChange();

@@ -196,9 +196,9 @@ public class UIManagerScript : MonoBehaviour
     {
         if(tutoToggle.isOn)
         {
-            PlayerPrefs.SetInt("TutorialActive", 1);
+            PlayerPrefs.SetInt("Tutorial", 1);
         }else{
-            PlayerPrefs.SetInt("TutorialActive", 0);
+            PlayerPrefs.SetInt("Tutorial", 0);
         }
     }
 
