@@ -45,6 +45,8 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public int timesPlayed { get; private set; }
         public AudioClip lastClip { get; private set; }
+        // Play On Awake: the source starts when it is enabled.
+        void OnEnable() { if (playOnAwake) Play(); }
         public void Play() { isPlaying = true; timesPlayed++; lastClip = clip; }
         public void Play(ulong delay) { Play(); }
         public void PlayOneShot(AudioClip c) { timesPlayed++; lastClip = c; }
@@ -58,7 +60,7 @@ namespace UnityEngine
     {
         class ClipEvent { public string state; public float time; public string method; }
         readonly List<ClipEvent> events = new List<ClipEvent>();
-        readonly HashSet<ClipEvent> fired = new HashSet<ClipEvent>();
+        HashSet<ClipEvent> fired = new HashSet<ClipEvent>();
         public string defaultState;
         public float speed = 1f;
         public string currentState { get; private set; }
@@ -73,7 +75,8 @@ namespace UnityEngine
         {
             currentState = state;
             stateTime = 0f;
-            fired.Clear();
+            // A new set, so copies of one prefab (Instantiate copies fields) fire their events each.
+            fired = new HashSet<ClipEvent>();
         }
         public void SetTrigger(string name) { Play(name); }
         public void Rebind() { currentState = null; }

@@ -28,7 +28,9 @@ namespace UnityEngine
 
     public class CanvasGroup : Component
     {
-        public float alpha = 1f;
+        float a = 1f;
+        // Unity keeps a group's alpha within 0..1 (a fade that steps past 1 ends at 1).
+        public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
         public bool interactable = true;
         public bool blocksRaycasts = true;
     }
