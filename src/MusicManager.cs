@@ -55,11 +55,19 @@ public class MusicManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Applies the saved SFX state to the sound effects and the GUI sounds.
+	/// Applies the saved SFX state to the sound effects and the GUI sounds. Both settings panels
+	/// call it before they open, so it also shows the saved music, SFX and tutorial states there.
 	/// </summary>
 	public void checkSFX()
 	{
 		DataManager.Instance.initSFXData();
+		if(SettingsWarcher.Instance)
+		{
+			SettingsWarcher.Instance.musicT.isOn = DataManager.Instance.getMusicState() == 1;
+			SettingsWarcher.Instance.sfxT.isOn = DataManager.Instance.getSFXState() == 1;
+			SettingsWarcher.Instance.tutorialT.isOn = DataManager.Instance.getTutorialState() == 1;
+			SettingsWarcher.Instance.refreshToggleLang();
+		}
 		if(DataManager.Instance.getSFXState() == 1)
 		{
 			SoundEffects.Instance.setSFXActive(true);
