@@ -56,7 +56,7 @@ public class CharSelBackSys : MonoBehaviour
 		case NO_MENU:
 			CharacterSelection.Instance.back();
 			popMenu();
-			break;
+			return;
 		case OUTFIT:
 			CharacterSelection.Instance.hideOutfits();
 			popMenu();

@@ -56,7 +56,7 @@ public class MarketBackSys : MonoBehaviour {
 			// Leaving pops the last entry; a stray back press before the scene changes would find
 			// an empty stack.
 			popMenu();
-			break;
+			return;
 		case REDEEM:
 			CodeRedeemer.Instance.hideMenu();
 			popMenu();

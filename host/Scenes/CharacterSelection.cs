@@ -89,14 +89,15 @@ public static partial class Scenes
         Button tutoClose = Kit.obj("TutoCloseButton", tutoImages.gameObject, typeof(Image), typeof(Button)).GetComponent<Button>();
         tutoClose.onClick.AddListener(() => charSel.hideTuto());
 
-        // Level select (debug): the slider sets the level as it moves; 0 means undefined (level 1).
+        // Level select (debug): the label follows the slider; apply sets the level (0: undefined, level 1).
         Canvas levelSelCanvas = Kit.add<Canvas>("LevelSelCanvas");
         Slider levelSlider = Kit.obj("LevelSelSlider", levelSelCanvas.gameObject, typeof(Slider)).GetComponent<Slider>();
         levelSlider.minValue = 0;
         levelSlider.maxValue = WarcherGame.LEVEL_8;
         levelSlider.wholeNumbers = true;
-        levelSlider.onValueChanged.AddListener(v => charSel.applyLevelSel());
         Text levelSelText = Kit.add<Text>("LevelSelText", levelSelCanvas.gameObject);
+        Button levelApply = Kit.obj("LevelSelApplyButton", levelSelCanvas.gameObject, typeof(Image), typeof(Button)).GetComponent<Button>();
+        levelApply.onClick.AddListener(() => charSel.applyLevelSel());
 
         Canvas backCanvas = Kit.add<Canvas>("BackCanvas");
         Button back = Kit.obj("BackButton", backCanvas.gameObject, typeof(Image), typeof(Button)).GetComponent<Button>();
