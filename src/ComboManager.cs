@@ -121,8 +121,8 @@ public class ComboManager : MonoBehaviour {
 				hero.stopFullCombo();				
 			}else if(ComboCount >= comboMax) {
 				activeComboSlider.value = comboMax;
-				// showingFCmbText stays true until the bar empties, so this level-up runs at most
-				// once per emptying.
+				// showingFCmbText stays true until the level-up popup hides or the bar empties, so
+				// this level-up runs at most once per popup.
 				if(showingFCmbText == false){
 					showingFCmbText = true;
 					comboLevel++;

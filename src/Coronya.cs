@@ -80,6 +80,7 @@ public class Coronya : MonoBehaviour
 		if(WarcherGame.currentMode == WarcherGame.BALLOONS_MODE)
 		{
 			DailyManager.Instance.startCounter();
+			LevelManager.Instance.isControlBlocked = false;
 		}
 
 		if(!heroScript.isReviving)

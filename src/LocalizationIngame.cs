@@ -189,6 +189,7 @@ public class LocalizationIngame : MonoBehaviour
         LvLManager.Instance.increaseXp(0);
 
         scoreStr = languageManager.GetTextValue("Ingame.TopBar.Score");
+        topBarScore.text = scoreStr;
 
         // In any other mode gameModeStr keeps its previous value, or stays null on first use.
         if (WarcherGame.currentMode == WarcherGame.STORY_MODE || WarcherGame.currentMode == WarcherGame.BALLOONS_MODE)

@@ -61,6 +61,7 @@ public class MusicManager : MonoBehaviour {
 	public void checkSFX()
 	{
 		DataManager.Instance.initSFXData();
+		DataManager.Instance.initTutorialData();
 		if(SettingsWarcher.Instance)
 		{
 			SettingsWarcher.Instance.musicT.isOn = DataManager.Instance.getMusicState() == 1;

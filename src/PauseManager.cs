@@ -455,7 +455,7 @@ public class PauseManager : MonoBehaviour
 		} else if (LevelManager.Instance.isLevelEnd) {
 			StartCoroutine(coronyaNextLevel());
 		} else {
-			StartCoroutine(showGameOverBtns(9.1f));
+			StartCoroutine("showGameOverBtns", 9.1f);
 		}
 		PopupMessage.popupMsg.towerDestroyed.gameObject.SetActive(false);
 		PopupMessage.popupMsg.heroDefeated.gameObject.SetActive(false);
@@ -589,6 +589,8 @@ public class PauseManager : MonoBehaviour
 				_totalSoulPoints = WarcherGame.MAX_SOUL_POINT;
 			}
 			DataManager.Instance.setData(DataManager.SOUL_POINTS, _totalSoulPoints);
+			calculateSoulPoints();
+			checkBestScore(calculateFinalScore());
 			CancelInvoke("showScores");
 			// Skipping only becomes possible after soul points have been stored, so a skip can
 			// never bypass the award.

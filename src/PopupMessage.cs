@@ -41,8 +41,17 @@ public class PopupMessage : MonoBehaviour
 		{
 			comboLvl3.gameObject.SetActive(true);
 		}
-		CancelInvoke("hideComboPopups");
-		Invoke("hideComboPopups", popupTime);
+		CancelInvoke("endPopup");
+		Invoke("endPopup", popupTime);
+	}
+
+	/// <summary>
+	/// Once the popup is down, the combo bar may level up again (ComboManager.showingFCmbText).
+	/// </summary>
+	void endPopup()
+	{
+		hideComboPopups();
+		ComboManager.Instance.showingFCmbText = false;
 	}
 
 	void hideComboPopups()

@@ -134,6 +134,7 @@ public class PromotionManager : MonoBehaviour {
 		
 		bossRushModeButton.checkStatus();
 		hidePromotion();
+		MainMenuBackSys.Instance.popMenu();
 	}
 
 	public void exit()

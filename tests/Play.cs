@@ -32,6 +32,7 @@ public static class Play
         {
             if (!p.Key.IsInitOnly) p.Key.SetValue(null, p.Value);
             else if (p.Key.GetValue(null) is IList list) list.Clear();
+            else if (p.Key.GetValue(null) is IDictionary map) map.Clear();
         }
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "tests-" + Environment.ProcessId + ".prefs");
         PlayerPrefs.DeleteAll();

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms.ILocalUser), the
-// front of Game Center / Google Play Games: sign-in succeeds when asked; scores reported by a
-// signed-in player are recorded per leaderboard id (Social.reportedScores, for tests).
+// front of Game Center / Google Play Games: the sign-in sheet answers as the player does (signs in
+// unless a test sets signInAccepted false: "not now"); scores reported by a signed-in player are
+// recorded per leaderboard id (Social.reportedScores, for tests).
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -20,17 +21,19 @@ namespace UnityEngine
     {
         class LocalUser : ILocalUser
         {
-            bool signedIn;
-
             public bool authenticated { get { return signedIn; } }
 
             public void Authenticate(Action<bool> callback)
             {
-                signedIn = true;
-                Debug.Log("Social: local user signed in");
+                signedIn = signInAccepted;
+                Debug.Log("Social: local user " + (signedIn ? "signed in" : "declined to sign in"));
                 if (callback != null) callback(signedIn);
             }
         }
+
+        // What the player answers on the platform's sign-in sheet; a test sets false ("not now").
+        public static bool signInAccepted = true;
+        static bool signedIn;
 
         static readonly LocalUser user = new LocalUser();
 
