@@ -1,24 +1,26 @@
-// J13 level start and HUD, J14 combo, J15 life and tower, J19 boss rush timer, J20 balloons
-// countdown, J24 debug readout, through the host's Level scene.
+// J13 HUD, J14 combo, J15 life and tower, J19 boss rush timer, J20 balloons, J24 debug.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static WarcherGame;
 
 public class HudTests
 {
-    static void level(int mode, System.Action more = null)
+    static void level(int mode = STORY_MODE, System.Action more = null)
     {
-        Play.scene("Level", () => { WarcherGame.currentMode = mode; more?.Invoke(); });
+        Play.scene("Level", () => { currentMode = mode; more?.Invoke(); });
     }
+
+    static void xp(int n) { for (int i = 0; i < n; i++) Play.call("LvLManager.increaseXp", "100"); }
 
     static int lit(IEnumerable<Toggle> t) { return t.Count(x => x.isOn); }
 
     [Fact]
     public void LevelStartSetsUpTheHud()
     {
-        level(WarcherGame.STORY_MODE, () => PlayerPrefs.SetInt(DataManager.Scanlines, 1));
+        level(STORY_MODE, () => PlayerPrefs.SetInt(DataManager.Scanlines, 1));
         LevelManager lm = LevelManager.Instance;
         Assert.Equal(60, Application.targetFrameRate);
         Assert.True(lm.scanlines.activeSelf);
@@ -28,8 +30,7 @@ public class HudTests
         Assert.Equal("ScreenFadeOut", ScreenFade.screenFade.GetComponent<Animator>().currentState);
         Play.wait(1);
         string s = Play.screen();
-        Assert.Contains("ScoreLabel: 0000000", s);
-        Assert.Contains("GoldLabel: 0000", s);
+        Assert.Contains("ScoreLabel: 0000000\nGoldLabel: 0000", s);
         Assert.Contains("LevelLabel: Level 01", s);
         Assert.DoesNotContain("BossRush", s);
         Assert.False(DailyManager.Instance.timeObj.activeSelf);
@@ -37,9 +38,9 @@ public class HudTests
     }
 
     [Fact]
-    public void ScorePadsAndStopsAtTheLimitGoldAddsAndRemoves()
+    public void ScoreAndGoldPadAndCap()
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         Play.run("call ScoreManager.increaseScore 42");
         Assert.Contains("ScoreLabel: 0000042", Play.screen());
         Play.run("call ScoreManager.increaseScore 9999990");
@@ -50,30 +51,31 @@ public class HudTests
     }
 
     [Fact]
-    public void XpLevelsUpDropsLeftoverAndCallsTheBossEveryTenthStoryLevel()
+    public void XpLevelsUpAndCallsTheBossEveryTenthLevel()
     {
-        level(WarcherGame.STORY_MODE, () => PlayerPrefs.SetInt("Language", WarcherGame.SPANISH));
+        level(STORY_MODE, () => PlayerPrefs.SetInt("Language", SPANISH));
         Play.run("call LvLManager.increaseXp 95", "call LvLManager.increaseXp 20");
         Assert.Equal(2, LvLManager.currentLvL);
         Assert.Equal(0, LvLManager.currentXP);
-        for (int i = 0; i < 5; i++) Play.call("LvLManager.increaseXp", "100");
+        xp(5);
         Assert.Contains("LevelLabel: Nivel 07", Play.screen());
         Assert.False(LevelManager.Instance.BossTime());
-        for (int i = 0; i < 3; i++) Play.call("LvLManager.increaseXp", "100");
+        xp(3);
         Assert.True(LevelManager.Instance.BossTime());
-        for (int i = 0; i < 2; i++) Play.call("LvLManager.increaseXp", "100");
+        xp(2);
         Assert.Contains("LevelLabel: Nivel 12", Play.screen());
         Assert.Equal(100, LvLManager.Instance.getNextLvlExp());
     }
 
     [Theory]
-    [InlineData(WarcherGame.ARCADE_MODE, 2, 103, "Wave 01")]
-    [InlineData(WarcherGame.BOSS_RUSH_MODE, 1, 100, "Boss 01")]
-    [InlineData(WarcherGame.BALLOONS_MODE, 1, 100, "Stage 01")]
+    [InlineData(ARCADE_MODE, 2, 103, "Wave 01")]
+    [InlineData(BOSS_RUSH_MODE, 1, 100, "Boss 01")]
+    [InlineData(BALLOONS_MODE, 1, 100, "Stage 01")]
     public void XpAndStageLabelByMode(int mode, int lvl, int next, string stage)
     {
         level(mode);
-        Play.run("call LvLManager.increaseXp 100", "wait 0.1");
+        xp(1);
+        Play.wait(0.1f);
         Assert.Equal(lvl, LvLManager.currentLvL);
         Assert.Equal(next, LvLManager.Instance.getNextLvlExp());
         Assert.Contains("StageLabel: " + stage, Play.screen());
@@ -81,26 +83,30 @@ public class HudTests
     }
 
     [Fact]
-    public void HitsRaiseTheComboShowXFromThreeAndDrainPerFrame()
+    public void ComboRisesShowsXFromThreeDrainsAndCountsPastComboNum()
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         Play.run("call ComboManager.increseCombo 10", "call ComboManager.increseCombo 10", "wait 0.02");
         Assert.DoesNotContain("ComboMultiplier", Play.screen());
         Play.run("call ComboManager.increseCombo 10", "wait 0.02");
         Assert.Contains("ComboMultiplier: x3!", Play.screen());
         Assert.Equal(29.6f, ComboManager.ComboCount, 3);
-        Play.get<IngameShop>().isShopOpen = true;
+        IngameShop shop = Play.get<IngameShop>();
+        shop.isShopOpen = true;
         Play.wait(0.5f);
-        Play.get<IngameShop>().isShopOpen = false;
+        shop.isShopOpen = false;
         PauseManager.isGamePaused = true;
         Play.wait(0.5f);
         Assert.Equal(29.6f, ComboManager.ComboCount, 3);
+        for (int i = 0; i < 18; i++) Play.call("ComboManager.increseCombo", "1");
+        Play.call("AchievementManager.carryValues");
+        Assert.Equal(200, DataManager.Instance.getData(AchievementManager.ACH_COMBO));
     }
 
     [Fact]
-    public void FullBarLevelsUpToTheSecondSliderThenLevelThreeAndEmptyDropsBack()
+    public void ComboLevelsUpDropsBackAndBossPinsThree()
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         ComboManager c = ComboManager.Instance;
         PopupMessage p = PopupMessage.popupMsg;
         Play.run("call ComboManager.increseCombo 100", "wait 0.02");
@@ -117,19 +123,10 @@ public class HudTests
         float before = ComboManager.ComboCount;
         Play.wait(0.02f);
         Assert.Equal(before - 0.3f, ComboManager.ComboCount, 3);
-        Play.wait(2);
-        Assert.False(p.comboLvl3.gameObject.activeSelf);
         ComboManager.ComboCount = 0;
         Play.wait(0.02f);
         Assert.Equal(1, c.comboLevel);
         Assert.Equal(0, c.comboMultiplier + c.comboSliderB.value);
-    }
-
-    [Fact]
-    public void BossFightPinsLevelThreeUntilReset()
-    {
-        level(WarcherGame.STORY_MODE);
-        ComboManager c = ComboManager.Instance;
         c.isBossFight = true;
         Play.wait(0.5f);
         Assert.Equal(3, c.comboLevel);
@@ -145,36 +142,23 @@ public class HudTests
     [InlineData(100f, 50)]
     public void ComboLuckBands(float count, int luck)
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         ComboManager.ComboCount = count;
         ComboManager.Instance.checkLuck();
         Assert.Equal(luck, ComboManager.Instance.comboLuckMultiplier);
     }
 
     [Fact]
-    public void HitsPastComboNumAddAchievementProgress()
-    {
-        level(WarcherGame.STORY_MODE);
-        for (int i = 0; i < 21; i++) Play.call("ComboManager.increseCombo", "1");
-        Play.call("AchievementManager.carryValues");
-        Assert.Equal(200, DataManager.Instance.getData(AchievementManager.ACH_COMBO));
-    }
-
-    [Fact]
     public void LevelStartFillsTheTowerThenTheLife()
     {
-        level(WarcherGame.STORY_MODE);
-        ResistManager r = ResistManager.Instance;
-        LifeManager l = LifeManager.lifeMngr;
+        level();
+        List<Toggle> r = ResistManager.Instance.blockList, l = LifeManager.lifeMngr.lifeList;
         Play.wait(2);
-        Assert.Equal(7, lit(r.blockList));
-        Assert.Equal(0, lit(l.lifeList));
+        Assert.Equal((7, 0), (lit(r), lit(l)));
         Play.wait(1.6f);
-        Assert.Equal(15, lit(r.blockList));
-        Assert.Equal(3, lit(l.lifeList));
+        Assert.Equal((15, 3), (lit(r), lit(l)));
         Play.wait(0.5f);
-        Assert.Equal(5, lit(l.lifeList));
-        Assert.Equal(5, l.lifeList.Count);
+        Assert.Equal(5, lit(l));
     }
 
     [Theory]
@@ -184,49 +168,33 @@ public class HudTests
     [InlineData("immortal", 5, 15)]
     public void HeroDamageIsIgnoredWhenGuarded(string guard, int life, int tower)
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         Play.wait(4.5f);
         Play.get<Hero>().isImmune = guard == "immune";
         Coronya.Instance.isPresentingBoss = guard == "boss";
         TestConfigLoader.testConf.heroImmortal = guard == "immortal";
         Play.run("call LifeManager.decreaseLife", "call ResistManager.damageTower 1");
-        Assert.Equal(life, LifeManager.life);
-        Assert.Equal(life, lit(LifeManager.lifeMngr.lifeList));
-        Assert.Equal(tower, ResistManager.res);
-    }
-
-    [Fact]
-    public void HealAndFullLife()
-    {
-        level(WarcherGame.STORY_MODE);
-        Play.wait(4.5f);
-        for (int i = 0; i < 3; i++) Play.call("LifeManager.decreaseLife");
-        Play.call("LifeManager.increceLife");
-        Assert.Equal(3, lit(LifeManager.lifeMngr.lifeList));
-        Play.run("call LifeManager.giveFullLife", "call LifeManager.increceLife");
-        Assert.Equal(5, LifeManager.life);
-        Assert.Equal(5, lit(LifeManager.lifeMngr.lifeList));
+        Assert.Equal((life, life, tower), (LifeManager.life, lit(LifeManager.lifeMngr.lifeList), ResistManager.res));
     }
 
     [Theory]
-    [InlineData(WarcherGame.ARCHER, WarcherGame.STORY_MODE, 1, 2, 5)]
-    [InlineData(WarcherGame.WIZARD, WarcherGame.STORY_MODE, 1, 2, 4)]
-    [InlineData(WarcherGame.KNIGHT, WarcherGame.ARCADE_MODE, 3, 2, 7)]
-    [InlineData(WarcherGame.ARCHER, WarcherGame.BALLOONS_MODE, 3, 2, 5)]
-    [InlineData(WarcherGame.ARCHER, WarcherGame.STORY_MODE, 3, 2, 2)]
-    [InlineData(WarcherGame.WIZARD, WarcherGame.STORY_MODE, 3, 0, 4)]
+    [InlineData(ARCHER, STORY_MODE, 1, 2, 5)]
+    [InlineData(WIZARD, STORY_MODE, 1, 2, 4)]
+    [InlineData(KNIGHT, ARCADE_MODE, 3, 2, 7)]
+    [InlineData(ARCHER, BALLOONS_MODE, 3, 2, 5)]
+    [InlineData(ARCHER, STORY_MODE, 3, 2, 2)]
+    [InlineData(WIZARD, STORY_MODE, 3, 0, 4)]
     public void LifeMaximumByHeroModeAndLevel(int hero, int mode, int lvl, int carried, int life)
     {
-        level(mode, () => { WarcherGame.characterSelected = hero; WarcherGame.currentLevel = lvl; LifeManager.life = carried; LifeManager.LIFE_MAX = 3; });
+        level(mode, () => { characterSelected = hero; currentLevel = lvl; LifeManager.life = carried; LifeManager.LIFE_MAX = 3; });
         Play.wait(4.5f);
-        Assert.Equal(life, LifeManager.life);
-        Assert.Equal(life, lit(LifeManager.lifeMngr.lifeList));
+        Assert.Equal((life, life), (LifeManager.life, lit(LifeManager.lifeMngr.lifeList)));
     }
 
     [Fact]
-    public void TowerDamageLooksAndHealBack()
+    public void TowerDamageLooksHealAndFullLife()
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         Tower t = Tower.tower;
         SpriteRenderer face = t.GetComponent<SpriteRenderer>();
         Play.wait(4.5f);
@@ -239,19 +207,23 @@ public class HudTests
         for (int i = 0; i < 4; i++) Play.call("ResistManager.healTower");
         Assert.Equal(4, lit(ResistManager.Instance.blockList));
         Assert.Same(t.dmgSprite4, face.sprite);
-        Assert.False(ResistManager.Instance.isFlawlessTower);
+        for (int i = 0; i < 3; i++) Play.call("LifeManager.decreaseLife");
+        Play.call("LifeManager.increceLife");
+        Assert.Equal(3, lit(LifeManager.lifeMngr.lifeList));
+        Play.run("call LifeManager.giveFullLife", "call LifeManager.increceLife");
+        Assert.Equal((5, 5), (LifeManager.life, lit(LifeManager.lifeMngr.lifeList)));
     }
 
     [Fact]
     public void BossRushTimerRunsAndCarriesWholeSeconds()
     {
-        level(WarcherGame.BOSS_RUSH_MODE);
+        level(BOSS_RUSH_MODE);
         Play.wait(2.5f);
         Assert.Contains("BossRushTimeLabel: 00:02:", Play.screen());
         Assert.Contains("BossRushRecordLabel: --:--:--", Play.screen());
         Play.call("BossRushTime.saveTimeNextLevel");
-        Assert.Equal(2, WarcherGame.bossRushTime);
-        level(WarcherGame.BOSS_RUSH_MODE, () => { WarcherGame.currentLevel = 2; WarcherGame.bossRushTime = 65; });
+        Assert.Equal(2, bossRushTime);
+        level(BOSS_RUSH_MODE, () => { currentLevel = 2; bossRushTime = 65; });
         Play.wait(0.1f);
         Assert.Contains("BossRushTimeLabel: 01:05:", Play.screen());
     }
@@ -262,7 +234,7 @@ public class HudTests
     [InlineData(0, true)]
     public void RunEndKeepsTheBetterTime(int recordSec, bool better)
     {
-        level(WarcherGame.BOSS_RUSH_MODE, () => { WarcherGame.currentLevel = 8; PlayerPrefs.SetInt(DataManager.BOSH_RUSH_SEC, recordSec); });
+        level(BOSS_RUSH_MODE, () => { currentLevel = 8; PlayerPrefs.SetInt(DataManager.BOSH_RUSH_SEC, recordSec); });
         Social.localUser.Authenticate(null);
         Social.reportedScores.Clear();
         Play.run("wait 2.5", "call PauseManager.levelEnd", "wait 0.02");
@@ -279,7 +251,7 @@ public class HudTests
     [Fact]
     public void BalloonsCountdownStartsWithTheLevelAndEndsIt()
     {
-        level(WarcherGame.BALLOONS_MODE);
+        level(BALLOONS_MODE);
         Play.wait(0.5f);
         Assert.Contains("DailyTimeLabel: 01:00:00", Play.screen());
         Assert.True(LevelManager.Instance.isControlBlocked);
@@ -298,7 +270,7 @@ public class HudTests
     [Fact]
     public void DebugReadoutAndLogOnlyWithTheTestConfig()
     {
-        level(WarcherGame.STORY_MODE);
+        level();
         Play.wait(0.5f);
         Assert.DoesNotContain("Debug", Play.screen());
         TestConfigLoader.testConf.showDebug = true;

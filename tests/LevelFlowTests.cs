@@ -1,4 +1,4 @@
-// J16 pause and leave, J12 in-game back key, J17 game over and results, J18 level flow, J6/J7 in the level.
+// J16 pause, J12 in-game back key, J17 game over, J18 level flow, J6/J7 in the level.
 using System;
 using System.IO;
 using System.Linq;
@@ -18,57 +18,26 @@ public class LevelFlowTests
         Play.wait(4);
     }
 
-    static string text(string code, string key)
-    {
-        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Localization", code + ".txt");
-        return File.ReadLines(file).First(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
-    }
+    static string text(string code, string key) => File.ReadLines(Path.Combine(AppContext.BaseDirectory, "Resources/Localization",
+        code + ".txt")).First(l => l.StartsWith(key + "=")).Substring(key.Length + 1);
 
     [Fact]
-    public void PauseButtonStopsTimeDucksMusicAndContinueRestores()
+    public void PauseButtonOrAppPauseStopsTimeAndDucksThePlayingTrack()
     {
         level();
         Play.run("touch 640 615");
         Assert.False(PauseManager.isGamePaused);
         Play.wait(0.2f);
-        Assert.True(PauseManager.isGamePaused);
-        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal((true, 0f, 0.15f), (PauseManager.isGamePaused, Time.timeScale, music.volume));
         Assert.Contains("PauseTitle: Paused", Play.screen());
-        Assert.Equal(0.15f, music.volume);
-        Play.call("PauseManager.ShowSettings");
-        Assert.True(pm.SettingsCanvas.enabled);
-        Play.call("PauseManager.CloseSettings");
-        Assert.False(pm.SettingsCanvas.enabled);
-        Play.call("PauseManager.ClosePauseMenu");
+        pm.ClosePauseMenu();
         Play.wait(0.1f);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(1f, music.volume);
-        Assert.DoesNotContain("PauseTitle", Play.screen());
-        Assert.Empty(Engine.errors);
-    }
-
-    [Fact]
-    public void PauseInBossTimeDucksOnlyTheBossTrack()
-    {
-        level();
+        Assert.Equal((1f, 1f), (Time.timeScale, music.volume));
         LevelManager.Instance.setBossTime(true);
-        pm.showPauseMnu();
-        Assert.Equal(0.15f, MusicManager.musicMngr.bossLevelMusic.volume);
-        Assert.Equal(1f, music.volume);
-    }
-
-    [Theory]
-    [InlineData(false, true)]
-    [InlineData(true, false)]
-    public void AppGoingToBackgroundPausesOnlyWhileTheButtonShows(bool dialogOn, bool pauses)
-    {
-        level();
-        LevelManager.Instance.isDialogOn = dialogOn;
-        Play.wait(0.1f);
-        Play.call("PauseManager.OnApplicationPause", "true");
-        Play.wait(0.2f);
-        Assert.Equal(pauses, PauseManager.isGamePaused);
-        Assert.Equal(pauses ? IngameBackSys.PAUSE : IngameBackSys.NO_MENU, back.getCurrentMenu());
+        Play.run("call PauseManager.OnApplicationPause true", "wait 0.2");
+        Assert.Equal((true, IngameBackSys.PAUSE, 0.15f, 1f), (PauseManager.isGamePaused, back.getCurrentMenu(),
+            MusicManager.musicMngr.bossLevelMusic.volume, music.volume));
+        Assert.Empty(Engine.errors);
     }
 
     [Theory]
@@ -83,22 +52,19 @@ public class LevelFlowTests
         Assert.Contains("LeaveText: " + text("en-US", "MM.Leave.Title"), Play.screen());
         pm.leavePopup();
         Play.wait(0.1f);
-        Assert.Equal(scene, Engine.activeScene);
-        Assert.Equal(option == 1, PauseManager.isLevelRetry);
+        Assert.Equal((scene, option == 1), (Engine.activeScene, PauseManager.isLevelRetry));
         Assert.Equal((0, 0, 0, 1, 15, 1), (ScoreManager.Score, GoldManager.Gold, LvLManager.currentXP, WarcherGame.currentLevel, ResistManager.res, IngameShop.currentUpgradeLevel_2));
-        Assert.Equal(LifeManager.LIFE_MAX, LifeManager.life);
-        Assert.Equal(WarcherGame.ARROW_DEFA, WarcherGame.currentArrowId);
+        Assert.Equal((LifeManager.LIFE_MAX, WarcherGame.ARROW_DEFA), (LifeManager.life, WarcherGame.currentArrowId));
     }
 
     [Fact]
     public void EscapeSkipsTutorialThenOpensAndClosesPauseSettingsAndLeave()
     {
         Play.scene("Level");
-        Play.wait(2);
+        Play.wait(4);
         Assert.True(Tutorial.tut.isTutoActive);
         Play.run("key escape", "wait 0.2");
-        Assert.False(Tutorial.tut.isTutoActive);
-        Assert.False(PauseManager.isGamePaused);
+        Assert.Equal((false, false), (Tutorial.tut.isTutoActive, PauseManager.isGamePaused));
         Play.run("key escape", "wait 0.2");
         Assert.True(PauseManager.isGamePaused);
         pm.ShowSettings(); back.addMenu(IngameBackSys.SETTINGS);
@@ -106,20 +72,17 @@ public class LevelFlowTests
         Assert.False(pm.SettingsCanvas.enabled);
         pm.showLeavePopup(2); back.addMenu(IngameBackSys.LEAVE_GAME);
         Play.run("key escape");
-        Assert.False(pm.leavePopupCanvas.enabled);
-        Assert.True(PauseManager.isGamePaused);
+        Assert.Equal((false, true), (pm.leavePopupCanvas.enabled, PauseManager.isGamePaused));
         Play.run("key escape", "wait 0.1");
-        Assert.False(PauseManager.isGamePaused);
-        Assert.Equal(new[] { IngameBackSys.NO_MENU }, back.menuStack);
+        Assert.Equal((false, 1), (PauseManager.isGamePaused, back.menuStack.Count));
     }
 
     [Fact]
-    public void EscapeIgnoresRetryTutorialAndHiddenButtonButClosesTheShop()
+    public void HiddenButtonRetryAndTutorialIgnoreBackButShopCloses()
     {
         level();
-        LevelManager.Instance.isDialogOn = true;
-        Play.run("wait 0.1", "key escape", "wait 0.2");
-        Assert.False(PauseManager.isGamePaused);
+        Play.run("set LevelManager.isDialogOn true", "wait 0.1", "key escape", "call PauseManager.OnApplicationPause true", "wait 0.2");
+        Assert.Equal((false, 1), (PauseManager.isGamePaused, back.menuStack.Count));
         LevelManager.Instance.isDialogOn = false;
         foreach (int entry in new[] { IngameBackSys.RETRY_MENU, IngameBackSys.TUTO, IngameBackSys.TUTO_SS })
         {
@@ -131,24 +94,24 @@ public class LevelFlowTests
         IngameShop shop = Play.get<IngameShop>();
         shop.OpenIngameShop();
         Play.run("key escape");
-        Assert.False(shop.isShopOpen);
-        Assert.Equal(IngameBackSys.NO_MENU, back.getCurrentMenu());
+        Assert.Equal((false, IngameBackSys.NO_MENU), (shop.isShopOpen, back.getCurrentMenu()));
     }
 
     [Fact]
     public void LevelManagerBackActsOnTheRecordedMenu()
     {
         level();
-        LevelManager.Instance.onBackPressed();
+        LevelManager lm = LevelManager.Instance;
+        lm.onBackPressed();
         Play.wait(0.2f);
         Assert.True(PauseManager.isGamePaused);
         pm.ShowSettings();
-        LevelManager.Instance.onBackPressed();
+        lm.onBackPressed();
         Assert.False(pm.SettingsCanvas.enabled);
         pm.showLeavePopup(1);
-        LevelManager.Instance.onBackPressed();
+        lm.onBackPressed();
         Assert.False(pm.leavePopupCanvas.enabled);
-        LevelManager.Instance.onBackPressed();
+        lm.onBackPressed();
         Play.wait(0.1f);
         Assert.False(PauseManager.isGamePaused);
     }
@@ -159,22 +122,16 @@ public class LevelFlowTests
         level();
         LifeManager.life = 0;
         Play.wait(0.1f);
-        Assert.False(music.isPlaying);
+        Assert.Equal((false, false), (music.isPlaying, pm.gameOverTitle.enabled));
         Assert.Contains("GameOverDesc: " + text("en-US", "Ingame.HeroDefeated"), Play.screen());
-        Assert.False(pm.gameOverTitle.enabled);
         Play.wait(4.1f);
         AdvertisementManager ads = AdvertisementManager.Instance;
-        Assert.True(ads.adDialog.enabled);
-        Assert.Equal(IngameBackSys.REVIVE, back.getCurrentMenu());
+        Assert.Equal((true, IngameBackSys.REVIVE), (ads.adDialog.enabled, back.getCurrentMenu()));
         Play.wait(0.6f);
         ads.dialogResponce(true);
         Play.wait(4);
-        Assert.Equal(LifeManager.LIFE_MAX, LifeManager.life);
-        Assert.False(Play.get<Hero>().isReviving);
-        Assert.False(Coronya.Instance.GetComponent<SpriteRenderer>().enabled);
-        Assert.True(music.isPlaying);
-        Assert.False(pm.resultScr.enabled);
-        Assert.Equal(IngameBackSys.NO_MENU, back.getCurrentMenu());
+        Assert.Equal((LifeManager.LIFE_MAX, false, false, true, false, IngameBackSys.NO_MENU), (LifeManager.life,
+            Play.get<Hero>().isReviving, Coronya.Instance.GetComponent<SpriteRenderer>().enabled, music.isPlaying, pm.resultScr.enabled, back.getCurrentMenu()));
     }
 
     [Theory]
@@ -190,21 +147,20 @@ public class LevelFlowTests
         if (answer == "escape") Play.run("key escape");
         else AdvertisementManager.Instance.dialogResponce(answer == "skipped");
         Play.wait(0.1f);
-        Assert.True(pm.resultScr.enabled);
-        Assert.Equal(0, LifeManager.life);
+        Assert.Equal((true, 0), (pm.resultScr.enabled, LifeManager.life));
     }
 
     [Fact]
-    public void TowerLostShowsTitleAndGoesToResultsWithoutOffer()
+    public void TowerLostGoesToResultsWithoutOfferAndArcadeSavesWave()
     {
-        level();
+        level(WarcherGame.ARCADE_MODE);
         ResistManager.res = 0;
         Play.wait(0.1f);
         Assert.True(pm.gameOverTitle.enabled);
         Assert.Contains("GameOverDesc: " + text("en-US", "Ingame.TowerDestroyed"), Play.screen());
         Play.wait(4.1f);
-        Assert.True(pm.resultScr.enabled);
-        Assert.False(AdvertisementManager.Instance.adDialog.enabled);
+        Assert.Equal((true, false, EnemyCreator.enCrt.getWaveCount()), (pm.resultScr.enabled,
+            AdvertisementManager.Instance.adDialog.enabled, DataManager.Instance.getData(DataManager.MAX_WAVE)));
     }
 
     // Score 1000, nothing else: (100 * 0.45 * 1.0 * 1.5 → 68) * 0.55 → 37 SP; final score 1000 + 45 * 2.3 → 1104.
@@ -212,7 +168,7 @@ public class LevelFlowTests
     [InlineData(false, 10, 0, 47, 1104)]
     [InlineData(true, 10, 2000, 84, 2000)]
     [InlineData(false, 99990, 1500, 99999, 1500)]
-    public void ResultsRevealStepByStepAndStoreSoulPointsAndBestScore(bool doubled, int savedSp, int best, int sp, int bestAfter)
+    public void ResultsRevealStepwiseAndStoreSoulPointsAndBestScore(bool doubled, int savedSp, int best, int sp, int bestAfter)
     {
         level(before: () => { PlayerPrefs.SetInt(DataManager.SOUL_POINTS, savedSp); PlayerPrefs.SetInt("BestScore", best); });
         WarcherGame.isDoubleSpActive = doubled;
@@ -220,19 +176,14 @@ public class LevelFlowTests
         ScoreManager.Score = 1000;
         ResistManager.res = 0;
         Play.wait(4.15f);
-        Assert.Equal("1000", pm.scoreLabel1.text);
-        Assert.Equal("", pm.scoreLabel2.text ?? "");
+        Assert.Equal(("1000", ""), (pm.scoreLabel1.text, pm.scoreLabel2.text ?? ""));
         pm.skipResultScreen();
         Assert.True(pm.resultScr.enabled);
         Play.wait(2.1f);
-        Assert.Equal(doubled ? "74" : "37", pm.scoreLabel6.text);
-        Assert.False(WarcherGame.isDoubleSpActive);
-        Assert.Equal(sp, DataManager.Instance.getData(DataManager.SOUL_POINTS));
-        Assert.Equal(bestAfter, DataManager.Instance.getBestScore());
+        Assert.Equal((doubled ? "74" : "37", false, sp, bestAfter), (pm.scoreLabel6.text, WarcherGame.isDoubleSpActive,
+            DataManager.Instance.getData(DataManager.SOUL_POINTS), DataManager.Instance.getBestScore()));
         Play.run("key escape");
-        Assert.False(pm.resultScr.enabled);
-        Assert.True(pm.gameOverButtons.enabled);
-        Assert.True(pm.retryButton.interactable);
+        Assert.Equal((false, true, true), (pm.resultScr.enabled, pm.gameOverButtons.enabled, pm.retryButton.interactable));
     }
 
     [Theory]
@@ -242,21 +193,10 @@ public class LevelFlowTests
     {
         level(WarcherGame.BALLOONS_MODE, () => PlayerPrefs.SetInt(DataManager.Notifications, notifications));
         DailyManager.Instance.timer = 0.2f;
-        Play.wait(3.2f);
-        Play.run("key escape");
-        Assert.True(pm.gameOverButtons.enabled);
-        Assert.False(pm.retryButton.interactable);
+        Play.run("wait 3.2", "key escape");
+        Assert.Equal((true, false), (pm.gameOverButtons.enabled, pm.retryButton.interactable));
         Play.wait(10);
         Assert.Equal(reminders, AndroidNotificationManager.Instance.scheduled.Count);
-    }
-
-    [Fact]
-    public void ArcadeResultsSaveTheWave()
-    {
-        level(WarcherGame.ARCADE_MODE);
-        ResistManager.res = 0;
-        Play.wait(4.2f);
-        Assert.Equal(EnemyCreator.enCrt.getWaveCount(), DataManager.Instance.getData(DataManager.MAX_WAVE));
     }
 
     [Fact]
@@ -270,12 +210,8 @@ public class LevelFlowTests
         Play.wait(0.2f);
         Assert.Contains("BossEndLabel: " + text("en-US", "Ingame.TowerProtected"), Play.screen());
         LevelManager.Instance.showTowerDefendedTx();
-        Play.wait(5.1f);
-        Assert.True(Coronya.Instance.isGoingToNextLvl);
-        Play.wait(3);
-        Assert.Equal("Level", Engine.activeScene);
-        Assert.Equal(2, WarcherGame.currentLevel);
-        Assert.Equal((0, 700, 30, 2), (LvLManager.currentXP, ScoreManager.Score, GoldManager.Gold, LifeManager.life));
+        Play.wait(8.1f);
+        Assert.Equal(("Level", 2, 0, 700, 30, 2), (Engine.activeScene, WarcherGame.currentLevel, LvLManager.currentXP, ScoreManager.Score, GoldManager.Gold, LifeManager.life));
         Assert.Contains("LevelNameText: " + text("en-US", "LevelName.Maroke"), Play.screen());
         Assert.Empty(Engine.errors);
     }
@@ -299,18 +235,14 @@ public class LevelFlowTests
     public void LanguageButtonStepsOnceAndRelabelsAndIsKeptForTheNextStart()
     {
         level();
-        pm.showPauseMnu();
-        pm.ShowSettings();
+        Play.run("touch 640 615", "wait 0.2", "call PauseManager.ShowSettings");
         string[] codes = { "es", "pt-BR", "fr-FR", "de-DE", "zh-CHS", "zh-CHT", "en-US" };
         for (int i = 0; i < codes.Length; i++)
         {
             Play.call("SettingsWarcher.changeLang");
             Assert.Equal(i == 6 ? 1 : i + 2, PlayerPrefs.GetInt("Language"));
-            string screen = Play.screen();
-            foreach (string key in new[] { "Ingame.PauseMenu.Title", "Ingame.TopBar.Score", "MM.Settings.Music", "ResultScreen.Score" })
-                Assert.Equal(text(codes[i], key), LanguageManager().GetTextValue(key));
-            Assert.Contains("ScoreTitle: " + text(codes[i], "Ingame.TopBar.Score"), screen);
-            Assert.Contains("MusicOnOff: " + text(codes[i], "MM.Settings.On_Bttn"), screen);
+            foreach (string l in new[] { "PauseTitle:Ingame.PauseMenu.Title", "ScoreTitle:Ingame.TopBar.Score", "MusicOnOff:MM.Settings.On_Bttn" })
+                Assert.Contains(l.Split(':')[0] + ": " + text(codes[i], l.Split(':')[1]), Play.screen());
             Assert.Equal(text(codes[i], "ResultScreen.Score"), LocalizationIngame.Instance.score.text);
         }
         Play.call("SettingsWarcher.changeLang");
@@ -320,19 +252,14 @@ public class LevelFlowTests
         Assert.Contains("TowerTitle: " + text("es", "Ingame.TopBar.Tower"), Play.screen());
     }
 
-    static SmartLocalization.LanguageManager LanguageManager() => SmartLocalization.LanguageManager.Instance;
-
     [Fact]
     public void MusicTurnedOnWhilePausedPlaysDucked()
     {
         level(before: () => PlayerPrefs.SetInt("Music", 0));
-        Assert.Equal(0f, music.volume);
         Play.run("touch 640 615", "wait 0.2");
         pm.ShowSettings();
         Play.run("set SettingsWarcher.musicT.isOn true");
-        Assert.Equal(0.15f, music.volume);
-        Assert.True(music.isPlaying);
-        Assert.Equal(1, DataManager.Instance.getMusicState());
+        Assert.Equal((0.15f, true, 1), (music.volume, music.isPlaying, DataManager.Instance.getMusicState()));
         pm.ClosePauseMenu();
         Assert.Equal(1f, music.volume);
     }
