@@ -69,7 +69,7 @@ public static partial class Scenes
         prefabs.SetActive(false);
         GameObject arrow = Kit.obj("Arrow", prefabs, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D));
         arrow.GetComponent<Rigidbody2D>().gravityScale = 0.3f;
-        GameObject spell = Kit.obj("Spell", prefabs, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(MagicAttack));
+        GameObject spell = Kit.obj("Spell", prefabs, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(MagicAttack));
         spell.GetComponent<Rigidbody2D>().gravityScale = 0f;
         GameObject particles = Kit.obj("LvlUpParticles", prefabs, typeof(LvLUpParticles));
         // Coronya's door: its clips call the door's methods at their end.
@@ -157,7 +157,7 @@ public static partial class Scenes
         catcher.orbs = new GameObject[3];
         for (int i = 0; i < catcher.orbs.Length; i++)
         {
-            catcher.orbs[i] = Kit.obj("SoulCatcherOrb" + (i + 1), catcher.gameObject, typeof(SpriteRenderer), typeof(CircleCollider2D));
+            catcher.orbs[i] = Kit.obj("SoulCatcherOrb" + (i + 1), catcher.gameObject, typeof(SpriteRenderer), typeof(BoxCollider2D));
             catcher.orbs[i].tag = "SoulCatcherOrb";
         }
 

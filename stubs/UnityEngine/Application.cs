@@ -17,8 +17,6 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
         public static string unityVersion = "stand-in";
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-        public static bool isMobilePlatform = false;
-        public static string persistentDataPath = AppContext.BaseDirectory;
 
         /// <summary>Read from the current culture, as a device reports its language.</summary>
         public static SystemLanguage systemLanguage
@@ -54,14 +52,12 @@ namespace UnityEngine
     {
         public static bool quiet;
         public static void Log(object message) { if (!quiet) Console.WriteLine("[log] " + message); }
-        public static void LogWarning(object message) { if (!quiet) Console.WriteLine("[warning] " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("[error] " + message); }
     }
 
     public static class Random
     {
         static System.Random rng = new System.Random();
-        public static void InitState(int seed) { rng = new System.Random(seed); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float value { get { return (float)rng.NextDouble(); } }
@@ -88,6 +84,5 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public static Camera main { get { return (Camera)Object.FindObjectOfType(typeof(Camera)); } }
-        public float orthographicSize = 5f;
     }
 }

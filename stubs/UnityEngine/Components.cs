@@ -24,7 +24,6 @@ namespace UnityEngine
         public bool enabled { get { return on; } set { on = value; } }
         public Material material = new Material();
         public int sortingOrder;
-        public string sortingLayerName = "Default";
     }
 
     public class SpriteRenderer : Renderer
@@ -40,7 +39,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool mute, loop, playOnAwake;
         public bool isPlaying { get; private set; }
         public int timesPlayed { get; private set; }
@@ -53,7 +51,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = true; }
     }
 
     public class Animator : Behaviour
@@ -78,8 +75,6 @@ namespace UnityEngine
             // A new set, so copies of one prefab (Instantiate copies fields) fire their events each.
             fired = new HashSet<ClipEvent>();
         }
-        public void SetTrigger(string name) { Play(name); }
-        public void Rebind() { currentState = null; }
 
         void OnEnable() { if (defaultState != null) Play(defaultState); }
 
@@ -110,12 +105,10 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
     }
 
     public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
-    public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
 
     /// <summary>A contact, which the host delivers on command in place of a physics solver.</summary>
     public class Collision2D
@@ -123,7 +116,6 @@ namespace UnityEngine
         public Collider2D collider;
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
-        public Rigidbody2D rigidbody { get { return gameObject.GetComponent<Rigidbody2D>(); } }
         public Collision2D(GameObject other) { gameObject = other; collider = other.GetComponent<Collider2D>(); }
     }
 

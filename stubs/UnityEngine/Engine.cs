@@ -16,7 +16,6 @@ namespace UnityEngine
         class InvokeEntry { public MonoBehaviour owner; public string method; public float due; public float repeat; }
 
         static readonly List<GameObject> all = new List<GameObject>();
-        static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
         static readonly HashSet<Component> awoken = new HashSet<Component>();
         static readonly HashSet<Component> started = new HashSet<Component>();
         static readonly List<Component> deferred = new List<Component>();
@@ -40,7 +39,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject g in all.ToArray()) destroyNow(g);
-            all.Clear(); kept.Clear(); awoken.Clear(); started.Clear(); deferred.Clear();
+            all.Clear(); awoken.Clear(); started.Clear(); deferred.Clear();
             coroutines.Clear(); invokes.Clear(); doomed.Clear(); errors.Clear();
             pendingScene = null; pendingOp = null; activeScene = ""; frame = 0; fixedTime = 0;
             Time.reset(); Input.reset();
@@ -50,7 +49,7 @@ namespace UnityEngine
         public static void LoadSceneNow(string name)
         {
             pendingScene = null;
-            foreach (GameObject g in all.ToArray()) if (!kept.Contains(g) && g.transform.parent == null) destroyNow(g);
+            foreach (GameObject g in all.ToArray()) if (g.transform.parent == null) destroyNow(g);
             activeScene = name;
             Action builder;
             if (!scenes.TryGetValue(name, out builder)) { Debug.LogError("Scene '" + name + "' has no builder"); return; }
@@ -140,7 +139,6 @@ namespace UnityEngine
             if (t == typeof(GameObject)) return objects().Where(g => g.activeInHierarchy).Cast<Object>();
             return objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => c && t.IsInstanceOfType(c)).Cast<Object>();
         }
-        internal static void keepOnLoad(Object o) { GameObject g = o as GameObject ?? (o as Component)?.gameObject; if (g != null) kept.Add(g.transform.root.gameObject); }
         internal static Transform transformOf(Object o) { return o is GameObject g ? g.transform : ((Component)o).transform; }
 
         internal static void componentAdded(Component c)
@@ -200,7 +198,6 @@ namespace UnityEngine
                 g.destroyed = true;
                 if (g.transform.parentTransform != null) g.transform.parentTransform.children.Remove(g.transform);
                 all.Remove(g);
-                kept.Remove(g);
             }
             else if (o is Component c)
             {
@@ -397,9 +394,5 @@ namespace UnityEngine
             invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
         }
 
-        internal static bool isInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(e => e.owner == (object)owner && e.method == method);
-        }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -23,8 +22,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
 
         public static Touch[] touches { get { return touchList.ToArray(); } }
-        public static int touchCount { get { return touchList.Count; } }
-        public static Touch GetTouch(int i) { return touchList[i]; }
 
         static string keyName(KeyCode k)
         {
@@ -48,9 +45,6 @@ namespace UnityEngine
         public static bool GetButton(string name) { return held.Contains("button:" + name); }
         public static bool GetButtonDown(string name) { return down.Contains("button:" + name); }
         public static bool GetButtonUp(string name) { return up.Contains("button:" + name); }
-        public static bool GetMouseButton(int b) { return GetButton("Fire" + (b + 1)); }
-        public static bool GetMouseButtonDown(int b) { return GetButtonDown("Fire" + (b + 1)); }
-        public static bool GetMouseButtonUp(int b) { return GetButtonUp("Fire" + (b + 1)); }
 
         /// <summary>Host: a key ("escape", "up", "down") or a button ("button:Fire1") goes down.</summary>
         public static void Press(string name) { name = name.StartsWith("button:") ? name : name.ToLowerInvariant(); if (held.Add(name)) down.Add(name); }

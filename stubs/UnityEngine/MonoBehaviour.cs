@@ -15,13 +15,11 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { Engine.stopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Engine.stopCoroutines(this, c => c.routine == routine); }
         public void StopCoroutine(Coroutine routine) { Engine.stopCoroutines(this, c => c == routine); }
-        public void StopAllCoroutines() { Engine.stopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Engine.addInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.addInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.cancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { Engine.cancelInvokes(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.isInvoking(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }

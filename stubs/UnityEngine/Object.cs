@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public static void Destroy(Object o) { Engine.destroy(o, 0f); }
         public static void Destroy(Object o, float t) { Engine.destroy(o, t); }
-        public static void DestroyImmediate(Object o) { Engine.destroyNow(o); }
-        public static void DontDestroyOnLoad(Object o) { Engine.keepOnLoad(o); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.clone(original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's PlayerPrefs: ints, floats and strings kept in memory and written
+// Stand-in for the Unity engine's PlayerPrefs: ints and strings kept in memory and written
 // to a file, so a later start sees what an earlier one saved. Tests point `path` at their own file.
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,6 @@ namespace UnityEngine
                     string v = Uri.UnescapeDataString(p[2]);
                     string key = Uri.UnescapeDataString(p[1]);
                     if (p[0] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-                    else if (p[0] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
                     else values[key] = v;
                 }
                 return values;
@@ -45,18 +44,15 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return get(key, defaultValue); }
-        public static void SetFloat(string key, float value) { set(key, value); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return get(key, defaultValue); }
         public static void SetString(string key, string value) { set(key, value); }
         public static string GetString(string key, string defaultValue = "") { return get(key, defaultValue); }
         public static bool HasKey(string key) { return store.ContainsKey(key); }
-        public static void DeleteKey(string key) { store.Remove(key); Save(); }
         public static void DeleteAll() { store.Clear(); Save(); }
 
         public static void Save()
         {
             File.WriteAllLines(file, store.Select(p =>
-                (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
+                (p.Value is int ? "i" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
                 Uri.EscapeDataString(Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
         }
     }

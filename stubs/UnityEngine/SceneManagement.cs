@@ -6,17 +6,11 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-    }
-
     public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
@@ -24,6 +18,5 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.requestScene(sceneName); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.requestScene(sceneName); }
         public static void LoadScene(string sceneName) { Engine.requestScene(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
     }
 }

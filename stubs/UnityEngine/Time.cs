@@ -9,9 +9,7 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount { get { return Engine.frame; } }
 
         internal static void advance(float dt)
         {

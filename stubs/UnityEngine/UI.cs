@@ -32,7 +32,6 @@ namespace UnityEngine
         // Unity keeps a group's alpha within 0..1 (a fade that steps past 1 ends at 1).
         public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
 
@@ -52,7 +51,6 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Sprite overrideSprite;
-        public float fillAmount = 1f;
     }
 
     public struct Navigation
@@ -66,7 +64,6 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public Navigation navigation = Navigation.defaultNavigation;
-        public Graphic targetGraphic;
         public Image image { get { return GetComponent<Image>(); } }
         public void Select() { EventSystems.EventSystem.current?.SetSelectedGameObject(gameObject); }
     }

@@ -25,6 +25,5 @@ namespace UnityEngine.iOS
         public static int localNotificationCount { get { return scheduled.Count; } }
         public static void ScheduleLocalNotification(LocalNotification n) { scheduled.Add(n); }
         public static void CancelLocalNotification(LocalNotification n) { scheduled.Remove(n); }
-        public static void CancelAllLocalNotifications() { scheduled.Clear(); }
     }
 }
