@@ -241,7 +241,7 @@ public class LevelFlowTests
         {
             Play.call("SettingsWarcher.changeLang");
             Assert.Equal(i == 6 ? 1 : i + 2, PlayerPrefs.GetInt("Language"));
-            foreach (string l in new[] { "PauseTitle:Ingame.PauseMenu.Title", "ScoreTitle:Ingame.TopBar.Score", "MusicOnOff:MM.Settings.On_Bttn" })
+            foreach (string l in new[] { "PauseTitle:Ingame.PauseMenu.Title", "ScoreTitle:Ingame.TopBar.Score", "Music:MM.Settings.On_Bttn" })
                 Assert.Contains(l.Split(':')[0] + ": " + text(codes[i], l.Split(':')[1]), Play.screen());
             Assert.Equal(text(codes[i], "ResultScreen.Score"), LocalizationIngame.Instance.score.text);
         }

@@ -225,31 +225,15 @@ public static partial class Scenes
     {
         pause.SettingsCanvas = Kit.add<Canvas>("SettingsCanvas");
         menus.settingsMenu = pause.SettingsCanvas.gameObject;
-        SettingsWarcher set = pause.SettingsCanvas.gameObject.AddComponent<SettingsWarcher>();
-        set.panel = (RectTransform)Kit.obj("Panel", pause.SettingsCanvas.gameObject, typeof(RectTransform)).transform;
+        SettingsWarcher set = settingsPanel(pause.SettingsCanvas);
         GameObject p = set.panel.gameObject;
         loc.settingsTitle = Kit.add<Text>("SettingsTitle", p);
-        loc.musicTitle = Kit.add<Text>("MusicTitle", p);
-        set.musicT = Kit.add<Toggle>("MusicToggle", p);
-        set.musicText = Kit.add<Text>("MusicOnOff", set.musicT.gameObject);
-        loc.sfxTitle = Kit.add<Text>("SFXTitle", p);
-        set.sfxT = Kit.add<Toggle>("SFXToggle", p);
-        set.sfxText = Kit.add<Text>("SFXOnOff", set.sfxT.gameObject);
-        loc.tutoTitle = Kit.add<Text>("TutorialTitle", p);
-        set.tutorialT = Kit.add<Toggle>("TutorialToggle", p);
-        set.tutoText = Kit.add<Text>("TutorialOnOff", set.tutorialT.gameObject);
-        loc.scrBttnTitle = Kit.add<Text>("ScrBttnTitle", p);
-        set.scrBttnT = Kit.add<Toggle>("ScrBttnToggle", p);
-        set.scrBttnText = Kit.add<Text>("ScrBttnOnOff", set.scrBttnT.gameObject);
-        loc.notificationsTitle = Kit.add<Text>("NotificationsTitle", p);
-        set.notificationsT = Kit.add<Toggle>("NotificationsToggle", p);
-        set.notifText = Kit.add<Text>("NotificationsOnOff", set.notificationsT.gameObject);
-        loc.scanlinesToggleTitle = Kit.add<Text>("ScanlinesTitle", p);
-        set.scanlinesT = Kit.add<Toggle>("ScanlinesToggle", p);
-        set.scanlinesText = Kit.add<Text>("ScanlinesOnOff", set.scanlinesT.gameObject);
-        set.hapticTitle = Kit.add<Text>("HapticTitle", p);
-        set.hapticToggle = Kit.add<Toggle>("HapticToggle", p);
-        set.hapticText = Kit.add<Text>("HapticOnOff", set.hapticToggle.gameObject);
+        loc.musicTitle = settingTitle(set, "Music");
+        loc.sfxTitle = settingTitle(set, "SFX");
+        loc.tutoTitle = settingTitle(set, "Tutorial");
+        loc.scrBttnTitle = settingTitle(set, "ScreenButtons");
+        loc.notificationsTitle = settingTitle(set, "Notifications");
+        loc.scanlinesToggleTitle = settingTitle(set, "Scanlines");
         loc.langTitle = Kit.add<Text>("LangTitle", p);
         Button lang = Kit.add<Button>("LangBtn", p);
         set.langBttn = Kit.add<Text>("LangText", lang.gameObject);
@@ -265,19 +249,5 @@ public static partial class Scenes
         loc.notificationsToggleTitle = set.notifText;
         loc.hapticToggleTitle = set.hapticTitle;
         loc.langBttn = set.langBttn;
-
-        // The toggles as saved in the scene: music, sound, tutorial and screen buttons on; the
-        // labels' check methods move them to the saved choice, which tells the handlers.
-        set.musicT.isOn = true;
-        set.sfxT.isOn = true;
-        set.tutorialT.isOn = true;
-        set.scrBttnT.isOn = true;
-        set.musicT.onValueChanged.AddListener(v => set.musicToggle());
-        set.sfxT.onValueChanged.AddListener(v => set.sfxToggle());
-        set.tutorialT.onValueChanged.AddListener(v => set.activateTutorial());
-        set.scrBttnT.onValueChanged.AddListener(v => set.screenButtonsToggle());
-        set.notificationsT.onValueChanged.AddListener(v => set.notificationsToggle());
-        set.scanlinesT.onValueChanged.AddListener(v => set.scanlinesToggle());
-        set.hapticToggle.onValueChanged.AddListener(v => set.hapticFeedbackToggle());
     }
 }
