@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Otylea sleeps until BossRushTime's clip event wakes her, and leaves through her magic door.
+/// Otylea sleeps until BossRushTime's clip event wakes her: in boss rush her waking brings the
+/// level's boss. She leaves through her magic door.
 /// </summary>
 public class BossOtylea : MonoBehaviour
 {
@@ -18,6 +19,8 @@ public class BossOtylea : MonoBehaviour
 	public void wakeUp()
 	{
 		anim.Play("otyleaWakeUp");
+		LevelManager.Instance.setBossTime(true);
+		EnemyCreator.enCrt.spawnBoss();
 	}
 
 	/// <summary>

@@ -46,8 +46,8 @@ public class Coronya : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Coronya presents the boss. While she talks the hero and the tower take no damage and the
-	/// pause button stays hidden.
+	/// Coronya presents the boss, who comes once she is done. While she talks the hero and the
+	/// tower take no damage and the pause button stays hidden.
 	/// </summary>
 	public void bossWarning()
 	{
@@ -62,6 +62,7 @@ public class Coronya : MonoBehaviour
 		isPresentingBoss = false;
 		LevelManager.Instance.isDialogOn = false;
 		dismiss();
+		EnemyCreator.enCrt.spawnBoss();
 	}
 
 	/// <summary>

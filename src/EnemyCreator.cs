@@ -22,6 +22,7 @@ public class EnemyCreator : MonoBehaviour
 	public bool bossOnScene;
 
 	public GameObject[] enemyPrefabs;
+	public GameObject bossPrefab;
 	public Transform spawnPoint;
 	public float spawnDelay = 2f;
 	public int enemiesPerWave = 10;
@@ -70,6 +71,17 @@ public class EnemyCreator : MonoBehaviour
 			waveCount++;
 			LevelManager.Instance.WaveEnded();
 		}
+	}
+
+	/// <summary>
+	/// The level's boss comes once boss time is announced; the combo meter is pinned while it fights.
+	/// </summary>
+	public void spawnBoss()
+	{
+		GameObject _boss = Instantiate(bossPrefab);
+		_boss.transform.position = spawnPoint.position;
+		EnemiesCreated++;
+		ComboManager.Instance.isBossFight = true;
 	}
 
 	/// <summary>

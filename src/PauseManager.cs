@@ -590,7 +590,9 @@ public class PauseManager : MonoBehaviour
 			}
 			DataManager.Instance.setData(DataManager.SOUL_POINTS, _totalSoulPoints);
 			calculateSoulPoints();
-			checkBestScore(calculateFinalScore());
+			int _finalScore = calculateFinalScore();
+			setResultLabel(scoreLabel7, _finalScore, true);
+			checkBestScore(_finalScore);
 			CancelInvoke("showScores");
 			// Skipping only becomes possible after soul points have been stored, so a skip can
 			// never bypass the award.

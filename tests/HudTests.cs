@@ -82,23 +82,42 @@ public class HudTests
         Assert.Equal(lvl > 1, Play.screen().Contains("LevelLabel"));
     }
 
+    static int foes;
+
+    /// <summary>A fresh walker of the level's prefab under a name of its own, so a contact reaches it.</summary>
+    static string enemy()
+    {
+        GameObject e = Object.Instantiate(Engine.Objects().First(g => g.name == "Enemy"));
+        e.name = "Foe" + foes++;
+        return e.name;
+    }
+
+    static void kill(int n) { for (int i = 0; i < n; i++) Play.run($"collide {enemy()} Arrow"); }
+
     [Fact]
-    public void ComboRisesShowsXFromThreeDrainsAndCountsPastComboNum()
+    public void KillsRaiseComboXpAndGoldLeaveLootAndTheComboDrains()
     {
         level();
-        Play.run("call ComboManager.increseCombo 10", "call ComboManager.increseCombo 10", "wait 0.02");
+        LuckManager.Instance.setLuck(100);
+        kill(2);
         Assert.DoesNotContain("ComboMultiplier", Play.screen());
-        Play.run("call ComboManager.increseCombo 10", "wait 0.02");
+        kill(1);
         Assert.Contains("ComboMultiplier: x3!", Play.screen());
-        Assert.Equal(29.6f, ComboManager.ComboCount, 3);
+        Assert.Contains("GoldLabel: 0015", Play.screen());
+        Assert.Equal((59.4f, 30), ((float)System.Math.Round(ComboManager.ComboCount, 3), LvLManager.currentXP));
+        GameObject[] loot = Engine.Objects().Where(g => g.activeSelf && g.transform.parent == DropPool.Instance.transform).ToArray();
+        Assert.Equal(3, loot.Length);
+        Play.run($"collide {loot[0].name} Ground");
+        Assert.True(ScoreManager.Score > 0);
+        float held = ComboManager.ComboCount;
         IngameShop shop = Play.get<IngameShop>();
         shop.isShopOpen = true;
         Play.wait(0.5f);
         shop.isShopOpen = false;
         PauseManager.isGamePaused = true;
         Play.wait(0.5f);
-        Assert.Equal(29.6f, ComboManager.ComboCount, 3);
-        for (int i = 0; i < 18; i++) Play.call("ComboManager.increseCombo", "1");
+        Assert.Equal(held, ComboManager.ComboCount);
+        kill(18);
         Play.call("AchievementManager.carryValues");
         Assert.Equal(200, DataManager.Instance.getData(AchievementManager.ACH_COMBO));
     }
@@ -166,15 +185,17 @@ public class HudTests
     [InlineData("immune", 5, 14)]
     [InlineData("boss", 5, 15)]
     [InlineData("immortal", 5, 15)]
-    public void HeroDamageIsIgnoredWhenGuarded(string guard, int life, int tower)
+    public void EnemyAtTheHeroOrTowerDamagesUnlessGuarded(string guard, int life, int tower)
     {
         level();
         Play.wait(4.5f);
         Play.get<Hero>().isImmune = guard == "immune";
         Coronya.Instance.isPresentingBoss = guard == "boss";
         TestConfigLoader.testConf.heroImmortal = guard == "immortal";
-        Play.run("call LifeManager.decreaseLife", "call ResistManager.damageTower 1");
+        string atHero = enemy(), atTower = enemy();
+        Play.run($"collide {atHero} Hero", $"collide {atTower} Tower");
         Assert.Equal((life, life, tower), (LifeManager.life, lit(LifeManager.lifeMngr.lifeList), ResistManager.res));
+        Assert.Equal((1, true, false), (EnemyCreator.EnemiesEscaped, GameObject.Find(atHero) != null, GameObject.Find(atTower) != null));
     }
 
     [Theory]

@@ -180,7 +180,7 @@ public class LevelFlowTests
         pm.skipResultScreen();
         Assert.True(pm.resultScr.enabled);
         Play.wait(2.1f);
-        Assert.Equal((doubled ? "74" : "37", false, sp, bestAfter), (pm.scoreLabel6.text, WarcherGame.isDoubleSpActive,
+        Assert.Equal((doubled ? "74" : "37", "1104", false, sp, bestAfter), (pm.scoreLabel6.text, pm.scoreLabel7.text, WarcherGame.isDoubleSpActive,
             DataManager.Instance.getData(DataManager.SOUL_POINTS), DataManager.Instance.getBestScore()));
         Play.run("key escape");
         Assert.Equal((false, true, true), (pm.resultScr.enabled, pm.gameOverButtons.enabled, pm.retryButton.interactable));
@@ -199,19 +199,23 @@ public class LevelFlowTests
         Assert.Equal(reminders, AndroidNotificationManager.Instance.scheduled.Count);
     }
 
-    [Fact]
-    public void SurvivedLevelGoesThroughCoronyaToTheNextLevel()
+    [Theory]
+    [InlineData(WarcherGame.STORY_MODE, "Stage 02")]
+    [InlineData(WarcherGame.BOSS_RUSH_MODE, "Boss 02")]
+    public void BeatenBossProtectsTheTowerAndCoronyaTakesTheHeroOn(int mode, string stage)
     {
-        level();
-        ScoreManager.Score = 700; GoldManager.Gold = 30; LifeManager.life = 2; LvLManager.currentXP = 9;
-        LevelManager.Instance.showDropChest();
-        Play.wait(1.6f);
+        level(mode, () => LvLManager.currentLvL = 9);
+        ScoreManager.Score = 700; GoldManager.Gold = 30; LifeManager.life = 2;
+        if (mode == WarcherGame.STORY_MODE) Play.run("call LvLManager.increaseXp 100", "wait 3.1");
+        for (int i = 0; i < 9; i++) Play.run("collide Boss(Clone) Arrow");
+        Assert.True(ComboManager.Instance.isBossFight && !LevelManager.Instance.isBossDefeated);
+        Play.run("collide Boss(Clone) Arrow", "wait 1.6");
         Assert.False(LevelManager.Instance.bossEndTx.enabled);
         Play.wait(0.2f);
         Assert.Contains("BossEndLabel: " + text("en-US", "Ingame.TowerProtected"), Play.screen());
-        LevelManager.Instance.showTowerDefendedTx();
         Play.wait(8.1f);
-        Assert.Equal(("Level", 2, 0, 700, 30, 2), (Engine.activeScene, WarcherGame.currentLevel, LvLManager.currentXP, ScoreManager.Score, GoldManager.Gold, LifeManager.life));
+        Assert.Equal(("Level", 2, 0, 700, 35, 2), (Engine.activeScene, WarcherGame.currentLevel, LvLManager.currentXP, ScoreManager.Score, GoldManager.Gold, LifeManager.life));
+        Assert.Contains("StageLabel: " + stage, Play.screen());
         Assert.Contains("LevelNameText: " + text("en-US", "LevelName.Maroke"), Play.screen());
         Assert.Empty(Engine.errors);
     }

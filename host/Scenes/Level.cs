@@ -84,6 +84,20 @@ public static partial class Scenes
         GameObject digger = Kit.obj("Digger", prefabs, typeof(SpriteRenderer), typeof(Animator), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Digger), typeof(Advance));
         digger.GetComponent<Advance>().speed = 2f;
         GameObject jumper = Kit.obj("Jumper", prefabs, typeof(SpriteRenderer), typeof(Animator), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Jumper), typeof(Advance));
+        // The level's boss: a slow walker that takes ten hits.
+        GameObject boss = Kit.obj("Boss", prefabs, typeof(SpriteRenderer), typeof(Animator), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Enemy), typeof(Advance));
+        boss.GetComponent<Advance>().speed = 1f;
+        boss.GetComponent<Enemy>().isBoss = true;
+        boss.GetComponent<Enemy>().hits = 10;
+        // What a kill gives; the body stays half a second.
+        foreach (GameObject e in new[] { enemy, runner, digger, jumper, boss })
+        {
+            EnemyBase kind = e.GetComponent<EnemyBase>();
+            kind.comboValue = 20;
+            kind.xpValue = 10;
+            kind.goldValue = 5;
+            kind.deathTime = 0.5f;
+        }
 
         // The world: ground, tower, the hero on top of it and Coronya beside him.
         GameObject ground = Kit.obj("Ground", typeof(BoxCollider2D));
@@ -163,6 +177,7 @@ public static partial class Scenes
 
         EnemyCreator creator = Kit.add<EnemyCreator>("EnemyCreator");
         creator.enemyPrefabs = new[] { enemy, runner, digger, jumper };
+        creator.bossPrefab = boss;
         creator.spawnPoint = Kit.add<Transform>("SpawnPoint", creator.gameObject);
         creator.spawnPoint.position = new Vector3(9f, -2.5f, 0);
         if (WarcherGame.currentMode == WarcherGame.BALLOONS_MODE)
@@ -211,6 +226,16 @@ public static partial class Scenes
         treasure.gemBbValue = 300;
         treasure.gemBcValue = 500;
         treasure.gameObject.SetActive(false);
+        // Two more of each kind, so several drops can be out at once.
+        for (int i = 0; i < 2; i++)
+        {
+            foreach (Component drop in new Component[] { dropScore, treasure })
+            {
+                GameObject copy = Object.Instantiate(drop.gameObject);
+                copy.name = drop.name;
+                copy.transform.SetParent(pool.transform, false);
+            }
+        }
         GameObject lightning = Kit.obj("LightningDrop", pool, typeof(SpriteRenderer), typeof(Animator), typeof(LightningDrop));
         lightning.GetComponent<Animator>().defaultState = "Lightning";
         lightning.GetComponent<Animator>().AddClipEvent("Lightning", 0.5f, "KillOnAnimationEnd");
