@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The archer's bow. Aims at a screen height taken against the shoot column (WarcherGame
 /// dirCtrlHeight and dirCtrlYOff), fires arrows with the current force and waits a short delay
-/// after each shot.
+/// after each shot. On the wizard it hands aiming and shooting to Wizard, which casts his spells.
 /// </summary>
 public class Shooter : MonoBehaviour
 {
@@ -27,11 +27,13 @@ public class Shooter : MonoBehaviour
 
 	float currentForce;
 	float aimAngle;
+	Wizard wizard;
 
 	void Awake()
 	{
 		shtr = this;
 		currentForce = force;
+		wizard = GetComponent<Wizard>();
 	}
 
 	/// <summary>
@@ -39,6 +41,8 @@ public class Shooter : MonoBehaviour
 	/// </summary>
 	public void afterShoot()
 	{
+		// The wizard's delay is SpellsShooter's, started by Wizard.attack.
+		if (wizard) return;
 		isDelay = true;
 		Invoke("endDelay", delayTime);
 	}
@@ -53,6 +57,7 @@ public class Shooter : MonoBehaviour
 	/// </summary>
 	public void toShooting(float _y)
 	{
+		if (wizard) { wizard.prepareAttack(); return; }
 		aimAngle = getAimAngle(_y);
 	}
 
@@ -61,6 +66,7 @@ public class Shooter : MonoBehaviour
 	/// </summary>
 	public void shoot(float _y)
 	{
+		if (wizard) { wizard.attack(); return; }
 		toShooting(_y);
 
 		float _rad = aimAngle * Mathf.Deg2Rad;

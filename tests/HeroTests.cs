@@ -114,15 +114,20 @@ public class HeroTests
     }
 
     [Fact]
-    public void WizardCastsHisSpellAndComboChangesHisJump()
+    public void WizardCastsFromTheShootColumnOncePerDelayAndComboChangesHisJump()
     {
         level(WarcherGame.WIZARD);
         WarcherGame.currentSpellId = WarcherGame.SPELL_TORNADO;
-        Play.run("call Wizard.attack", "call Wizard.prepareAttack", "call Wizard.attack", "call Wizard.prepareAttack", "call Wizard.attack");
+        Play.run("touch 1200 326");
         Assert.Equal("MagicAttackTornado", state("MagicAtkSpark"));
         GameObject spell = tagged("Spell").Single();
-        Play.wait(0.5f);
-        Assert.Equal(2f, spell.transform.position.x - obj("MagicSource").transform.position.x, 1);
+        Assert.Equal(obj("MagicSource").transform.position, spell.transform.position);
+        Assert.Equal(new Vector2(4f, 0f), v(spell));
+        Play.run("wait 0.2", "touch 1200 326");
+        Assert.Single(tagged("Spell"));
+        Play.run("wait 0.2", "key button:Jump");
+        Assert.Equal(2, tagged("Spell").Length);
+        Assert.Empty(tagged("Arrow"));
         Play.run("call ComboManager.increseCombo 100", "wait 0.1", "key up");
         Assert.Equal(3.5f, body("Hero").gravityScale);
         Assert.Equal(1230 * 0.02f, body("Hero").velocity.y, 3);
@@ -229,15 +234,16 @@ public class HeroTests
     }
 
     [Fact]
-    public void BalloonCountsOnlyAttackHits()
+    public void BalloonBurstsOnlyWhenAnAttackHitsIt()
     {
         level(mode: WarcherGame.BALLOONS_MODE);
         BalloonDrop b = Play.get<BalloonDrop>();
-        Play.run("collide Balloon Ground");
+        Play.run("collide Balloon Ground", "wait 2");
         Assert.False(b.ballonsHit);
-        Play.run("collide Balloon SoulCatcherOrb");
+        Assert.True(b.gameObject.activeSelf);
+        Play.run("collide Balloon Arrow");
         Assert.True(b.ballonsHit);
-        Play.run("call BalloonDrop.playAnim", "wait 0.6");
+        Play.wait(2);
         Assert.False(b.gameObject.activeSelf);
     }
 

@@ -101,7 +101,7 @@ public static partial class Scenes
         hero.GetComponent<SpriteRenderer>().sprite = new Sprite { name = isWizard ? "wizardSpr" : "archerSpr" };
         hero.GetComponent<Rigidbody2D>().gravityScale = 2.5f;
         hero.GetComponent<Hero>().lvlUpParticles = particles;
-        // The shoot column aims through Shooter for either hero; the wizard's shots are his spells.
+        // The shoot column aims through Shooter for either hero; on the wizard it hands on to Wizard.
         Shooter shooter = hero.AddComponent<Shooter>();
         if (isWizard)
         {
@@ -109,7 +109,6 @@ public static partial class Scenes
             hero.AddComponent<Wizard>();
             SpellsShooter spells = hero.AddComponent<SpellsShooter>();
             spells.spellPrefab = spell;
-            shooter.arrowPrefab = spell;
             GameObject source = Kit.obj("MagicSource", hero);
             source.transform.localPosition = new Vector3(0.5f, 0.3f, 0);
             Kit.obj("MagicAtkSpark", hero, typeof(SpriteRenderer), typeof(Animator));
@@ -170,6 +169,7 @@ public static partial class Scenes
             GameObject balloon = Kit.obj("Balloon", typeof(SpriteRenderer), typeof(Animator), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(BalloonDrop), typeof(Levitate));
             balloon.transform.position = new Vector3(4f, 1f, 0);
             balloon.GetComponent<Rigidbody2D>().gravityScale = 0f;
+            balloon.GetComponent<Animator>().AddClipEvent("balloonH", 0.5f, "playAnim");
             balloon.GetComponent<Animator>().AddClipEvent("balloonexp", 0.5f, "Destroy");
             balloon.GetComponent<Levitate>().speedY = 0.4f;
             balloon.GetComponent<Levitate>().levitateSpeed = 0.8f;
