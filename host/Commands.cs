@@ -37,7 +37,11 @@ public static class Commands
                 Input.Press(p[1]); Engine.Step();
                 Input.Release(p[1]); Engine.Step();
                 break;
-            case "call": call(p[1], p.Skip(2).ToArray()); break;
+            case "call":
+                object result = call(p[1], p.Skip(2).ToArray());
+                if (result != null && !(result is System.Collections.IEnumerator)) output.WriteLine("returned: " + result);
+                break;
+            case "click": click(p[1], output); break;
             case "set": set(p[1], string.Join(" ", p.Skip(2))); break;
             case "touch": point(p, true); Engine.Step(); lift(); Engine.Step(); break;
             case "press": point(p, false); Engine.Step(); break;
@@ -81,23 +85,48 @@ public static class Commands
         if (t == typeof(string)) return s;
         if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) || s.Equals("on", StringComparison.OrdinalIgnoreCase);
         if (t.IsEnum) return Enum.Parse(t, s, true);
+        if (t == typeof(KeyValuePair<string, string>)) { int eq = s.IndexOf('='); return new KeyValuePair<string, string>(s.Substring(0, eq), s.Substring(eq + 1)); }
         return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 
+    // Reached only by the store's answer to a paid purchase, never typed.
+    static readonly string[] storeOnly = { "PromotionManager.unlockPromotion", "Purchaser.ProcessPurchase" };
+
+    /// <summary>A method of a scene component, or a public static one of a game class that is no component (iOSNotification).</summary>
     public static object call(string target, params string[] args)
     {
         int dot = target.IndexOf('.');
-        Component c = component(target.Substring(0, dot));
+        Type game = typeof(DataManager).Assembly.GetType(target.Substring(0, dot));
+        Component c = game != null && !typeof(Component).IsAssignableFrom(game) ? null : component(target.Substring(0, dot));
+        Type type = c != null ? c.GetType() : game;
         string name = target.Substring(dot + 1);
-        MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-            .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length)
-            ?? throw new ArgumentException(c.GetType().Name + " has no method " + name + " taking " + args.Length);
-        object[] values = m.GetParameters().Select((x, i) => convert(args[i], x.ParameterType)).ToArray();
+        if (storeOnly.Contains(type.Name + "." + name)) throw new InvalidOperationException("call refused: " + type.Name + "." + name + " runs only on the store's answer to a paid purchase");
+        MethodInfo m = type.GetMethods(c != null ? BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic : BindingFlags.Static | BindingFlags.Public)
+            .FirstOrDefault(x => x.Name == name && (x.GetParameters().Length == args.Length || x.GetParameters().LastOrDefault()?.IsDefined(typeof(ParamArrayAttribute)) == true && args.Length >= x.GetParameters().Length - 1))
+            ?? throw new ArgumentException(type.Name + " has no method " + name + " taking " + args.Length);
+        object[] values = m.GetParameters().Select((x, i) => x.IsDefined(typeof(ParamArrayAttribute)) ? rest(args, i, x.ParameterType.GetElementType()) : convert(args[i], x.ParameterType)).ToArray();
         object result;
         try { result = m.Invoke(m.IsStatic ? null : c, values); }
         catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         if (result is System.Collections.IEnumerator routine && c is MonoBehaviour b) b.StartCoroutine(routine);
         return result;
+    }
+
+    /// <summary>The arguments from index i on, as the array a params parameter takes.</summary>
+    static Array rest(string[] args, int i, Type element)
+    {
+        Array a = Array.CreateInstance(element, args.Length - i);
+        for (int j = 0; j < a.Length; j++) a.SetValue(convert(args[i + j], element), j);
+        return a;
+    }
+
+    /// <summary>Presses the active Button of that object as a player would: its listeners run in order, unless it is not interactable.</summary>
+    static void click(string name, TextWriter output)
+    {
+        Button button = Engine.Objects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<Button>()).FirstOrDefault(x => x != null)
+            ?? throw new ArgumentException("no active button " + name);
+        if (button.interactable) button.onClick.Invoke();
+        else output.WriteLine(name + " is not interactable: nothing happens");
     }
 
     /// <summary>Sets Component.field[.member...] to the value, through property setters (a toggle tells its listeners).</summary>

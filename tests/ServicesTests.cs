@@ -16,13 +16,11 @@ public class ServicesTests
         return new Contact { GivenName = name, PhoneNumbers = phones.Select(d => new PhoneNumber { Digits = d }).ToList(), Emails = emails.ToList() };
     }
 
-    // Nothing in the code calls iMessageShare and no scene holds it: it runs added to a menu object.
+    // The menu's share button holds the iMessageShare.
     static iMessageShare share()
     {
         Play.scene("MenuScene");
-        iMessageShare s = GameObject.Find("GameManager").AddComponent<iMessageShare>();
-        Play.wait(0.02f);
-        return s;
+        return Play.get<iMessageShare>();
     }
 
     [Fact]

@@ -109,6 +109,7 @@ public static partial class Scenes
         pause.gameOverText = Kit.add<Canvas>("GameOverText");
         level.gameOverText = pause.gameOverText;
         pause.gameOverTitle = Kit.add<Text>("GameOverTitle", pause.gameOverText.gameObject);
+        pause.gameOverTitle.text = "GAME OVER";
         pause.gameOverDesc = Kit.add<Text>("GameOverDesc", pause.gameOverText.gameObject);
         pause.gameOverButtons = Kit.add<Canvas>("GameOverButtons");
         level.gameOverButtons = pause.gameOverButtons;
@@ -184,8 +185,10 @@ public static partial class Scenes
         AdvertisementManager ads = Kit.find<AdvertisementManager>();
         ads.adDialog = Kit.add<Canvas>("ReviveDialog", ads.gameObject);
         ads.yesButton = Kit.add<Button>("ReviveYesBtn", ads.adDialog.gameObject);
+        Kit.add<Text>("ReviveYes", ads.yesButton.gameObject).text = "Yes";
         ads.yesButton.onClick.AddListener(() => ads.dialogResponce(true));
         Button adNo = Kit.add<Button>("ReviveNoBtn", ads.adDialog.gameObject);
+        Kit.add<Text>("ReviveNo", adNo.gameObject).text = "No";
         adNo.onClick.AddListener(() => ads.dialogResponce(false));
         adNo.onClick.AddListener(() => back.popMenu());
 
@@ -224,8 +227,9 @@ public static partial class Scenes
     static void buildLevelSettings(LocalizationIngame loc, PauseManager pause, IngameBackSys back, IngameMenuManager menus)
     {
         pause.SettingsCanvas = Kit.add<Canvas>("SettingsCanvas");
-        menus.settingsMenu = pause.SettingsCanvas.gameObject;
         SettingsWarcher set = settingsPanel(pause.SettingsCanvas);
+        // PauseManager shows the canvas; IngameMenuManager switches the panel on it.
+        menus.settingsMenu = set.panel.gameObject;
         GameObject p = set.panel.gameObject;
         loc.settingsTitle = Kit.add<Text>("SettingsTitle", p);
         loc.musicTitle = settingTitle(set, "Music");

@@ -1,6 +1,6 @@
-// Scene MenuScene: the main menu: the title canvas (main title, game-mode and vault titles, the fade
+// Scene MenuScene: the main menu: the title canvas (main title, the game-mode and vault title with its subtitle, the fade
 // panel), the start / game-mode / vault button canvases, the overlay (best score, soul points, back,
-// settings and social buttons), the settings panel with its toggles, the leave, market and credits
+// settings, social and share buttons), the settings panel with its toggles, the leave, market and credits
 // popups, the promotion, rating, sound test and stories popups, the loading canvas, the back system,
 // the data, language, unlock, sound, store and sign-in managers, the camera (shake), the title flash
 // and the event system.
@@ -72,9 +72,10 @@ public static partial class Scenes
         Canvas title = Kit.add<Canvas>("TitleCanvas");
         ui.mainTitle = (RectTransform)Kit.obj("MainTitle", title.gameObject, typeof(RectTransform), typeof(Image)).transform;
         ui.mainTitle.GetComponent<Image>().color = new Color(1, 1, 1, 0);
-        ui.gameModeTitle = Kit.add<Image>("GameModeTitle", title.gameObject);
-        ui.vaultTitle = Kit.add<Image>("VaultTitle", title.gameObject);
-        loc.subTitle = Kit.add<Text>("SubTitle", title.gameObject);
+        // One sub-menu title for the game modes and the vault, its subtitle on it: ShowStartButtons hides both.
+        ui.gameModeTitle = Kit.add<Image>("SubMenuTitle", title.gameObject);
+        ui.vaultTitle = ui.gameModeTitle;
+        loc.subTitle = Kit.add<Text>("SubTitle", ui.gameModeTitle.gameObject);
         ui.mainPanelFade = Kit.obj("MainPanelFade", title.gameObject, typeof(Image));
 
         // Start buttons: the panel slides from below the screen to its place in the entrance.
@@ -164,6 +165,9 @@ public static partial class Scenes
         nav.facebookBtn.onClick.AddListener(() => ui.openFacebook());
         nav.googleLogBtn = Kit.add<Button>("GoogleLogBtn", overlay.gameObject);
         nav.googleLogBtn.onClick.AddListener(() => GameCenter.Instance.showLoginPopup());
+        // Share button: its iMessageShare picks contacts and composes the text message (iOS).
+        iMessageShare share = Kit.obj("ShareBtn", overlay.gameObject, typeof(Button), typeof(iMessageShare)).GetComponent<iMessageShare>();
+        share.GetComponent<Button>().onClick.AddListener(() => share.showContactsPicker());
 
         // Settings panel: each toggle tells its SettingsWarcher handler, which saves the choice and
         // labels it On/Off. The scene's toggles start on with an "On" label.
