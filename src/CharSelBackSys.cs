@@ -38,8 +38,8 @@ public class CharSelBackSys : MonoBehaviour
 
 	public void popMenu()
 	{
-		// NO_MENU pops itself after leaving, so a second back press on an empty stack would make
-		// Last throw.
+		// NO_MENU pops itself after leaving, so a second back press before the scene changes finds
+		// an empty stack and does nothing.
 		menuStack.PopLast();	
 	}
 
@@ -50,6 +50,8 @@ public class CharSelBackSys : MonoBehaviour
 
 	public void onBackPressed()
 	{
+		if(menuStack.Count == 0)
+			return;
 		currentMenu = getCurrentMenu();
 		switch(currentMenu)
 		{

@@ -182,10 +182,8 @@ public class CharSelOutfit : MonoBehaviour {
 	public void setWizardOutfits(){
 		outfitBttnDef.GetComponent<Image>().overrideSprite = wizardOutfDefa;
 
-		// Unlock keys A and B are read in swapped order, so button A follows "WizardOutfitB" and
-		// button B follows "WizardOutfitA".
-		bool showA = Unlockables.Instance.checkLockStatus("WizardOutfitB");
-		bool showB = Unlockables.Instance.checkLockStatus("WizardOutfitA");
+		bool showA = Unlockables.Instance.checkLockStatus("WizardOutfitA");
+		bool showB = Unlockables.Instance.checkLockStatus("WizardOutfitB");
 		bool showC = Unlockables.Instance.checkLockStatus("WizardOutfitC");
 		bool showD = Unlockables.Instance.checkLockStatus("WizardOutfitD");
 		bool showE = Unlockables.Instance.checkLockStatus("WizardOutfitE");

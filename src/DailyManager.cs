@@ -78,8 +78,8 @@ public class DailyManager : MonoBehaviour {
 			seconds = Mathf.FloorToInt(timer - minutes * 60);
 			hundredths = Mathf.FloorToInt(timer * 100) % 100;
 
-			// The label shows whole seconds 5 down to 1 and is hidden at 0.
-			if(seconds <= 5 && seconds > 0){
+			// The label shows whole seconds 5 down to 1 of the last minute and is hidden at 0.
+			if(minutes == 0 && seconds <= 5 && seconds > 0){
 				countDownLabel.SetActive(true);
 				countDownLabel.GetComponent<Animator>().Play("LevelNameIntro");
 				countDownLabel.GetComponent<Text>().text = seconds.ToString();

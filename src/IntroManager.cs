@@ -99,6 +99,8 @@ public class IntroManager : MonoBehaviour
 
 	LanguageManager languageManager;
 
+	bool canBeLoaded = true;
+
 	void Awake()
 	{
 		Instance = this;
@@ -583,7 +585,6 @@ public class IntroManager : MonoBehaviour
 
 	public void loadMainMenu()
 	{
-		bool canBeLoaded = true;
 		loadingTx.text = languageManager.GetTextValue("GUI.Loading");
 
 		if (canBeLoaded == true)

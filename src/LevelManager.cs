@@ -170,9 +170,8 @@ public class LevelManager : MonoBehaviour
 
 	public void setBossTime(bool _value)
 	{
-		// Always enables boss time and marks a boss on scene, whatever _value is passed.
-		isBossTime = true;
-		EnemyCreator.enCrt.bossOnScene = true;
+		isBossTime = _value;
+		EnemyCreator.enCrt.bossOnScene = _value;
 	}
 
 	public void WaveEnded(){

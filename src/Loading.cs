@@ -18,7 +18,6 @@ public class Loading : MonoBehaviour
 
 	public void showLoading()
 	{
-		// Translate moves the camera in its own local space, by one unit on each axis per call.
-		Camera.main.transform.Translate(1,1,1);
+		loadingCanvas.enabled = true;
 	}
 }

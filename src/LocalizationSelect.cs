@@ -55,6 +55,7 @@ public class LocalizationSelect : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        init();
         setStatsText();
     }
 

@@ -48,13 +48,15 @@ public class MarketBackSys : MonoBehaviour {
 
 	public void onBackPressed()
 	{
+		if(menuStack.Count == 0)
+			return;
 		currentMenu = getCurrentMenu();
 		switch(currentMenu)
 		{
 		case NO_MENU:
 			Market.Instance.loadMainMenu();
-			// Leaving pops the last entry; a stray back press before the scene changes would find
-			// an empty stack.
+			// Leaving pops the last entry; a stray back press before the scene changes finds an
+			// empty stack and does nothing.
 			popMenu();
 			return;
 		case REDEEM:

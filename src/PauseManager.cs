@@ -451,9 +451,9 @@ public class PauseManager : MonoBehaviour
 		gameOverText.enabled = false;
 		resultScr.enabled = true;
 		if (WarcherGame.currentLevel >= WarcherGame.currentMaxLevel && LevelManager.Instance.isSaghotDefeated) {
-			StartCoroutine(loadCredits());
+			StartCoroutine("loadCredits");
 		} else if (LevelManager.Instance.isLevelEnd) {
-			StartCoroutine(coronyaNextLevel());
+			StartCoroutine("coronyaNextLevel");
 		} else {
 			StartCoroutine("showGameOverBtns", 9.1f);
 		}

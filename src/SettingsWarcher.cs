@@ -200,7 +200,10 @@ public class SettingsWarcher : MonoBehaviour {
         if(DataManager.Instance.getSFXState() == 1)
         {
             MusicManager.musicMngr.guiSound.volume = 1f;
-            MusicManager.musicMngr.guiSoundItem.volume = 1f;
+            if (MusicManager.musicMngr.guiSoundItem)
+            {
+                MusicManager.musicMngr.guiSoundItem.volume = 1f;
+            }
         }
     }
 

@@ -44,11 +44,11 @@ public class StoriesMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Resets the label to story 1 but leaves currStorySel unchanged, so a later read uses whatever
-	/// was chosen before.
+	/// Selects story 1 again: its label, its cursor and a later read.
 	/// </summary>
 	public void tryToSelItem()
 	{
+		currStorySel = 1;
 		setSelectedStoryTx(1);
 		cursor.transform.position = panelParent.transform.GetChild(0).transform.position;
 	}

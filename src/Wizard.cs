@@ -45,7 +45,7 @@ public class Wizard : MonoBehaviour
 		Vector3 _magicPos = magicSource.transform.position;
 		_magicPos.z = -10;
 
-		magicSpark.transform.position = magicSource.transform.position;
+		magicSpark.transform.position = _magicPos;
 	}
 
 	public Vector3 getMagicSourcePos()

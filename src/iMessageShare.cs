@@ -15,7 +15,7 @@ public class iMessageShare : MonoBehaviour
 	
 	public void shareMessage(string _text, List<string> _recipient)
 	{
-		IOSSocialManager.Instance.SendTextMessage("Warcher defenders iMessage text","share@studio.example",delegate(TextMessageComposeResult result) 
+		IOSSocialManager.Instance.SendTextMessage(_text,_recipient,delegate(TextMessageComposeResult result) 
 		{
 			Debug.Log("Message send result: " + result);
 		});
@@ -32,6 +32,7 @@ public class iMessageShare : MonoBehaviour
 
 			if(result.IsSucceeded) 
 			{
+				recipList.Clear();
 				foreach(SA.IOSNative.Contacts.Contact contact in result.Contacts) 
 				{
 					Debug.Log("contact.GivenName: " + contact.GivenName);
@@ -40,8 +41,6 @@ public class iMessageShare : MonoBehaviour
 					// contact with neither adds nothing.
 					if(contact.PhoneNumbers.Count > 0)
 					{
-						// Entries accumulate in recipList across successive picker results,
-						// because the list is created only in Start.
 						recipList.Add(contact.PhoneNumbers[0].Digits);
 					}
 					
@@ -51,7 +50,7 @@ public class iMessageShare : MonoBehaviour
 					}
 				}
 
-				shareMessage("",recipList);
+				shareMessage("Warcher defenders iMessage text",recipList);
 			}
 			else
 			{

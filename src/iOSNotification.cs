@@ -73,7 +73,7 @@ public static class iOSNotification
 		if (notificationType == SDNotification.EveryHour) 
 		{
 			notif.fireDate = System.DateTime.Now.AddSeconds(amount);
-			notif.repeatInterval = UnityEngine.iOS.CalendarUnit.Second;
+			notif.repeatInterval = UnityEngine.iOS.CalendarUnit.Hour;
 		}
 		notif.alertBody = message;
 		notif.hasAction = false;

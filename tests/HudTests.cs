@@ -276,10 +276,12 @@ public class HudTests
         Play.wait(0.5f);
         Assert.Contains("DailyTimeLabel: 01:00:00", Play.screen());
         Assert.True(LevelManager.Instance.isControlBlocked);
-        DailyManager.Instance.timer = 7.5f;
+        DailyManager.Instance.timer = 65.5f;
         Play.wait(1);
         Assert.False(LevelManager.Instance.isControlBlocked);
-        Play.wait(1.2f);
+        Assert.DoesNotContain("CountDown", Play.screen());
+        DailyManager.Instance.timer = 5.5f;
+        Play.wait(0.2f);
         Assert.Contains("CountDown: 5", Play.screen());
         Assert.False(PlayerPrefs.HasKey("LastDate"));
         Play.wait(6.5f);

@@ -263,6 +263,9 @@ public class MenuTests
         Assert.False(GameObject.Find("ArcherStory").GetComponent<Button>().interactable);
         click("VaultBtn");
         click("StoriesBtn");
+        click("WizardStory");
+        click("StoriesExitBtn");
+        click("StoriesBtn");
         Assert.Contains("StorySelected: \"" + text("MM.Stories.BookTitle.MainStory") + "\"", Play.screen());
         click("ReadBtn");
         string read = AchievementManager.ACH_READ;
@@ -270,6 +273,7 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt(read));
         Play.wait(0.3f);
         Assert.Equal(1, PlayerPrefs.GetInt(read));
+        Assert.Contains("TitleText: " + text("Story.MainStory.Title"), Play.screen());
         Play.run("key escape", "wait 0.1");
         Assert.Equal("MenuScene", Engine.activeScene);
         Assert.True(ui.VaultButtons.enabled && StoriesMenu.Instance.popupCanvas.enabled);

@@ -127,7 +127,7 @@ public class SelectionTests
     [Fact]
     public void OutfitsShowLocksPreviewAndCommitForTheHeroOnly()
     {
-        select(WarcherGame.STORY_MODE, "Wizard", "WizardOutfitA");
+        select(WarcherGame.STORY_MODE, "Wizard", "WizardOutfitB");
         Play.call("CharacterSelection.selectCharacter", "2");
         click("ChangeOutfitButton");
         CharSelOutfit o = Play.get<CharSelOutfit>();
@@ -163,7 +163,10 @@ public class SelectionTests
         Assert.False(Play.get<Market>().marketPopup.activeSelf);
         Assert.Equal(new[] { CharSelBackSys.NO_MENU }, Play.get<CharSelBackSys>().menuStack);
         Assert.Equal("CharacterSelection", Engine.activeScene);
-        Play.run("key escape", "wait 0.1");
+        // A second back press before the scene has changed finds the stack empty.
+        Play.get<CharSelBackSys>().onBackPressed();
+        Play.get<CharSelBackSys>().onBackPressed();
+        Play.wait(0.1f);
         Assert.Equal("MenuScene", Engine.activeScene);
         Assert.False(WarcherGame.showAnimIntro);
         Assert.Empty(Engine.errors);
@@ -187,7 +190,9 @@ public class SelectionTests
         Play.run("key escape");
         Assert.False(Play.get<Market>().marketPopup.activeSelf);
         Assert.Equal("Market", Engine.activeScene);
-        Play.run("key escape", "wait 0.1");
+        back.onBackPressed();
+        back.onBackPressed();
+        Play.wait(0.1f);
         Assert.Equal("MenuScene", Engine.activeScene);
         Assert.Empty(Engine.errors);
     }
@@ -208,12 +213,15 @@ public class SelectionTests
     }
 
     [Fact]
-    public void LoadingMovesTheCameraAndNavigationSelectsItsButton()
+    public void LoadingShowsItsCanvasAndNavigationSelectsItsButton()
     {
         select(WarcherGame.STORY_MODE);
         Assert.Same(GameObject.Find("PlayButton"), EventSystem.current.currentSelectedGameObject);
+        Canvas loading = Play.get<Loading>().GetComponent<Canvas>();
+        Vector3 camera = Camera.main.transform.position;
+        Assert.False(loading.enabled);
         Play.call("Loading.showLoading");
-        Play.call("Loading.showLoading");
-        Assert.Equal(new Vector3(2, 2, 2), Camera.main.transform.position);
+        Assert.True(loading.enabled);
+        Assert.Equal(camera, Camera.main.transform.position);
     }
 }

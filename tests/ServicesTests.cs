@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using SA.IOSNative.Contacts;
 using UnityEngine;
 using UnityEngine.iOS;
@@ -26,15 +25,15 @@ public class ServicesTests
     [Fact]
     public void PickedContactsAddTheirFirstNumberAndEmailThenTheMessageIsSent()
     {
-        iMessageShare s = share();
+        share();
         ContactStore.deviceContacts.Add(contact("Ana", new[] { "5551", "5552" }, "ana@mail", "ana2@mail"));
         ContactStore.deviceContacts.Add(contact("Bo", new string[0]));
         ContactStore.deviceContacts.Add(contact("Cy", new string[0], "cy@mail"));
         Play.call("iMessageShare.showContactsPicker");
         Play.call("iMessageShare.showContactsPicker");
-        var recipients = (List<string>)typeof(iMessageShare).GetField("recipList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(s);
-        Assert.Equal(new[] { "5551", "ana@mail", "cy@mail", "5551", "ana@mail", "cy@mail" }, recipients);
         Assert.Equal(2, IOSSocialManager.sentMessages.Count);
+        Assert.All(IOSSocialManager.sentMessages, m => Assert.Equal(new[] { "5551", "ana@mail", "cy@mail" }, m.recipients));
+        Assert.Equal("Warcher defenders iMessage text", IOSSocialManager.sentMessages[0].body);
         Assert.Empty(IOSMessage.shown);
         Assert.Empty(Engine.errors);
     }
@@ -61,6 +60,7 @@ public class ServicesTests
         LocalNotification daily = NotificationServices.localNotifications.Single(n => n.alertBody != "Other");
         Assert.Equal("Again", daily.alertBody);
         Assert.InRange((daily.fireDate - DateTime.Now).TotalSeconds, 100, 120);
+        Assert.Equal(CalendarUnit.Hour, daily.repeatInterval);
         Assert.Equal("4", iOSNotification.GetNotificationInfo("daily", "level"));
         Assert.Equal("", iOSNotification.GetNotificationInfo("other", "level"));
         Assert.Null(iOSNotification.GetNotificationInfo("weekly", "level"));

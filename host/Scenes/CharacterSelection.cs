@@ -15,8 +15,6 @@ public static partial class Scenes
     {
         Kit.add<Camera>("Main Camera");
         Kit.add<EventSystem>("EventSystem");
-        // The controller comes first: its Start runs LocalizationSelect.init, which LocalizationSelect's
-        // own Start (setStatsText) needs.
         CharacterSelection charSel = Kit.add<CharacterSelection>("CharacterSelection");
         Kit.add<DataManager>("DataManager");
         Kit.add<LocalizationManager>("LocalizationManager");

@@ -14,7 +14,7 @@ public class IOSSocialManager
     public class TextMessage
     {
         public string body;
-        public string recipient;
+        public List<string> recipients;
     }
 
     static IOSSocialManager instance;
@@ -31,11 +31,11 @@ public class IOSSocialManager
         }
     }
 
-    // The composer opens with the body and recipient filled in; the player sends it.
-    public void SendTextMessage(string body, string recipient, Action<TextMessageComposeResult> callback)
+    // The composer opens with the body and recipients filled in; the player sends it.
+    public void SendTextMessage(string body, List<string> recipients, Action<TextMessageComposeResult> callback)
     {
-        sentMessages.Add(new TextMessage { body = body, recipient = recipient });
-        Debug.Log("iOS text message to " + recipient + ": " + body);
+        sentMessages.Add(new TextMessage { body = body, recipients = new List<string>(recipients) });
+        Debug.Log("iOS text message to " + string.Join(", ", recipients) + ": " + body);
         if (callback != null) callback(TextMessageComposeResult.Sent);
     }
 }
