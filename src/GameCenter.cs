@@ -24,7 +24,7 @@ public class GameCenter : MonoBehaviour {
 		if(!Social.localUser.authenticated)
 			return;
 
-		Social.ReportScore((long)_score, _leaderboardId, success => {
+		Social.ReportScore(_score, _leaderboardId, success => {
 			Utils.DebugLog("Score " + _score + " reported to " + _leaderboardId + ": " + success);
 		});
 	}
