@@ -1,4 +1,4 @@
-// J21 on-screen controls, J22 heroes, J23 enemies and pickups, in the Level scene.
+// On-screen controls, heroes, enemies and pickups, in the Level scene.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J13 HUD, J14 combo, J15 life and tower, J19 boss rush timer, J20 balloons, J24 debug.
+// HUD, combo, life and tower, boss rush timer, balloons, debug.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

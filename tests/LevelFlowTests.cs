@@ -1,4 +1,4 @@
-// J16 pause, J12 in-game back key, J17 game over, J18 level flow, J6/J7 in the level.
+// Pause, in-game back key, game over, level flow, settings and language in the level.
 using System;
 using System.IO;
 using System.Linq;

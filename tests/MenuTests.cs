@@ -1,4 +1,4 @@
-// J3 main menu, J4 daily gate, J5 back key, J6 settings in the menu, J8 promotion, J9 stories.
+// Main menu, daily gate, back key, settings in the menu, promotion, stories.
 using System;
 using System.Collections.Generic;
 using SmartLocalization;

@@ -1,4 +1,4 @@
-// J10 hero selection, J11 outfits, J12 back keys (selection, market), J25 credits, J28 small screens.
+// Hero selection, outfits, back keys (selection, market), credits, small screens.
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.Advertisements;

@@ -1,4 +1,4 @@
-// J27 iOS share and notifications, and the phone services other jobs use: sign-in and leaderboards
+// iOS share and notifications, and the phone services the game uses: sign-in and leaderboards
 // (GameCenter), the balloons reminder (Android notification).
 using System;
 using System.Collections.Generic;

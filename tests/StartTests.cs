@@ -1,4 +1,4 @@
-// J1 start-up and J2 intro, through the host's scenes.
+// Start-up and intro, through the host's scenes.
 using UnityEngine;
 using Xunit;
 
